@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using ErpConnector.IO;
+using ErpConnector.Interfaces;
+
+namespace ErpConnector.Settings
+{
+	[Serializable]
+	[XmlRoot("Entities")]
+	public class EntityTypes
+	{
+		/// <summary>
+		/// These element names fix the stored XML; changing one stops existing files from filling
+		/// that property.
+		/// </summary>
+		[XmlElement("FLDR")]
+		public EntityType_FLDR FLDR { get; set; }
+
+		[XmlElement("FILE")]
+		public EntityType_FILE FILE { get; set; }
+
+		[XmlElement("ITEM")]
+		public EntityType_ITEM ITEM { get; set; }
+
+		[XmlElement("CO")]
+		public EntityType_CO CO { get; set; }
+
+		/// <summary>
+		/// Written as CUSTENT elements inside one CUSTENTs wrapper.
+		/// </summary>
+		[XmlArrayItem("CUSTENT")]
+		[XmlArray("CUSTENTs")]
+		public List<EntityType_CUSTENT> CUSTENTs { get; set; }
+
+		[XmlIgnore]
+		public IEnumerable<ISettingEntityType> AllEntityTypes { get; }
+	}
+}
