@@ -111,7 +111,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             try
             {
                 long fileId = bom.CompArray.Single(c => c.Id == bomCompId).XRefId;
-                isPhantom = (docSvc.GetBOMByFileId(fileId).CompArray[0].BOMStruct == BOMStructureEnum.BOM_STRUCTURE_PHANTOM);
+                isPhantom = (docSvc.GetBOMByFileId(fileId).CompArray[0].BOMStruct == BOMStructureEnum.kPhantomBOMStructure);
             }
             catch
             {
@@ -126,7 +126,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             try
             {
                 long fileId = bom.CompArray.Single(c => c.Id == bomCompId).XRefId;
-                isPhantom = (docSvc.GetBOMByFileId(fileId).CompArray[0].BOMStruct == BOMStructureEnum.BOM_STRUCTURE_REFERENCE);
+                isPhantom = (docSvc.GetBOMByFileId(fileId).CompArray[0].BOMStruct == BOMStructureEnum.kReferenceBOMStructure);
             }
             catch
             {

@@ -6,8 +6,6 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
-using VDFS = Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Enums;
 
 namespace Ixsato.EVVETIA.Common4VLT
 {

@@ -170,7 +170,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                 case PropertyDefinition.PropertyDataType.Numeric:
                     isTrue = IsNumberConditionEqualPropInst(conditionRuleConfig, propValue);
                     break;
-                case PropertyDefinition.PropertyDataType.Date:
+                case PropertyDefinition.PropertyDataType.DateTime:
                     isTrue = IsDateConditionEqualPropInst(conditionRuleConfig, propValue);
                     break;
                 case PropertyDefinition.PropertyDataType.Bool:

@@ -390,7 +390,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                         // types.
                         defaultPropVals[i] = DateTime.MinValue;
                         break;
-                    case PropertyDefinition.PropertyDataType.Decimal:
+                    case PropertyDefinition.PropertyDataType.Numeric:
                         // This is a boxed int 0, not a decimal, so callers that cast to decimal
                         // will fail.
                         defaultPropVals[i] = 0;
@@ -614,7 +614,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                     // dropped.
                     if (propDef.DataType == PropertyDefinition.PropertyDataType.Bool
                         || propDef.DataType == PropertyDefinition.PropertyDataType.DateTime
-                        || propDef.DataType == PropertyDefinition.PropertyDataType.Decimal
+                        || propDef.DataType == PropertyDefinition.PropertyDataType.Numeric
                         || propDef.DataType == PropertyDefinition.PropertyDataType.String) 
                     {
                         returnVal.Add(propDef);

@@ -131,7 +131,7 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
         /// <summary>
         /// nisure IxsatoSystems configuration behavior is set correctly
         /// </summary>
-        internal bool SetBehavior(File cfgFile, out string msg)
+        internal bool SetBehavior(Autodesk.Connectivity.WebServices.File cfgFile, out string msg)
         {
             msg = string.Empty;
             string debugMsg = "init";
@@ -180,7 +180,7 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                         // The update returns the new file version, so cfgFile is replaced. The
                         // lifecycle check below then reads the category-updated file, not the
                         // stale one.
-                        cfgFile = System.Linq.Enumerable.FirstOrDefault<File>(VltCn.WebServiceManager.DocumentServiceExtensions.UpdateFileCategories(new long[] { cfgFile.MasterId }, new long[] { CfgCategory.ID }, ProductNameAndVersion));
+                        cfgFile = System.Linq.Enumerable.FirstOrDefault<Autodesk.Connectivity.WebServices.File>(VltCn.WebServiceManager.DocumentServiceExtensions.UpdateFileCategories(new long[] { cfgFile.MasterId }, new long[] { CfgCategory.ID }, ProductNameAndVersion));
                     }
 
                     // A missing lifecycle, a negative state id, or a different lifecycle
@@ -189,7 +189,7 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                     if (cfgFile.FileLfCyc == null || cfgFile.FileLfCyc.LfCycStateId < 0 || cfgFile.FileLfCyc.LfCycDefId != CfgLifecycle.Id)
                     {
                         debugMsg = string.Format("Set lfCycle for '{0}' to '{1}'", cfgFile.Name, CfgLifecycle.DispName);
-                        cfgFile = System.Linq.Enumerable.FirstOrDefault<File>(VltCn.WebServiceManager.DocumentServiceExtensions.
+                        cfgFile = System.Linq.Enumerable.FirstOrDefault<Autodesk.Connectivity.WebServices.File>(VltCn.WebServiceManager.DocumentServiceExtensions.
                             UpdateFileLifeCycleDefinitions(new long[] { cfgFile.MasterId },
                             new long[] { CfgLifecycle.Id },
                             new long[] { CfgLifecycleState.Id },

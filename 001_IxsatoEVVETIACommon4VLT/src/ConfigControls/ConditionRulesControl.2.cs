@@ -190,8 +190,8 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 
             foreach (var item in Enum.GetValues(typeof(Enums.DateFormats)))
             {
-                // NotDefined is skipped, so it can never be chosen as a conversion format.
-                if ((Enums.DateFormats)item == Enums.DateFormats.NotDefined)
+                // NA is skipped, so it can never be chosen as a conversion format.
+                if ((Enums.DateFormats)item == Enums.DateFormats.NA)
                 {
                     continue;
                 }

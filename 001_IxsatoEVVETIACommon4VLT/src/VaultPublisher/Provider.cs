@@ -104,7 +104,7 @@ namespace Ixsato.EVVETIA.Common4VLT.VaultPublisher {
     object GetVaultPublisherConfigInstance() {
       object retVal = null;
 
-      if(!File.Exists(VpcDllFfn)) { throw new Exception(string.Format("{0} not found - check if VaultPublisher2G is installed on '{1}' machine", VpcDllFfn, Environment.MachineName)); }
+      if(!System.IO.File.Exists(VpcDllFfn)) { throw new Exception(string.Format("{0} not found - check if VaultPublisher2G is installed on '{1}' machine", VpcDllFfn, Environment.MachineName)); }
       Assembly tmpAssembly = Assembly.LoadFrom(VpcDllFfn);
       Type tmpType = tmpAssembly.GetType("ASC.VaultPublisherConfiguration.Provider", false, true);
       if(null != tmpType && tmpType.IsPublic) {
