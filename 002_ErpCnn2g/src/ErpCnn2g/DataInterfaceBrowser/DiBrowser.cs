@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ErpCnn2g.IO;
-using ErpCnn2g.IO.EcCoreDiSchema;
+using static ErpCnn2g.IO.EcCoreDiSchema;
 using static ErpCnn2g.IO.EcCoreDiSchema.Fields_EcENTITY;
 using System.Drawing;
 using ErpCnn2g.Utilities;
@@ -12,9 +12,6 @@ using System;
 using System.Linq;
 using ErpCnn2g.Database;
 using VDF = Autodesk.DataManagement.Client.Framework;
-using ErpCnn2g.Utilities.DocumentHelper;
-using ACET = ADC.Common4VLT.EntityTypes;
-using ACED = ADC.Common4VLT.EntityData;
 
 namespace ErpCnn2g.DataInterfaceBrowser
 {
@@ -89,7 +86,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.RowLimit = this.Ec.Cfg.DI_Browse_LimitToMaxRecordsVal;
 
             //Set the log level
-            Log.GetInstance().DebugLevel = Ec.Log.DebugLevel;
+            Utilities.Log.GetInstance().DebugLevel = Ec.Log.DebugLevel;
 
             // The link explorer shares the same EcCore instance as the form, so link files are
             // written using the current link data of that core.
@@ -170,12 +167,12 @@ namespace ErpCnn2g.DataInterfaceBrowser
             Ec.Sql("RefreshGridENTITY");
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec as IEcCore;
+            var ec = this.Ec;
 
             var ttt = Ec.DiSchema.GetTblTypeByName(tableName) as IEcCoreDataTable;
-            // Columns are reversed only for table types other than EcCoreDataTable, and only when
+            // Columns are reversed only for table types other than EcCoreDiTable, and only when
             // the reverse-columns override is on.
-            if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ttt != null && !(ttt is EcCoreDataTable))
+            if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ttt != null && !(ttt is EcCoreDiTable))
                 ttt.ReverseColumns();
 
             if (ttt == null)
@@ -184,7 +181,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             }
             else
             {
-                ec.ENTITY_TableType = ttt.GetType();
+                ec.ENTITY_TableType = ttt;
             }
         }
 
@@ -193,7 +190,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             Ec.Sql("RefreshGridASSOC");
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec as IEcCore;
+            var ec = this.Ec;
 
             // Each refresh reverses the columns again, so two refreshes in a row give back the
             // original order when ReverseColumns flips the current order.
@@ -206,7 +203,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             Ec.Sql("RefreshGridLINK");
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec as IEcCore;
+            var ec = this.Ec;
 
             if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ec.LINK_TableType != null)
                 ec.LINK_TableType.ReverseColumns();
@@ -217,7 +214,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             Ec.Sql("RefreshGridLOG");
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec as IEcCore;
+            var ec = this.Ec;
 
             if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ec.LOG_TableType != null)
                 ec.LOG_TableType.ReverseColumns();
@@ -244,17 +241,17 @@ namespace ErpCnn2g.DataInterfaceBrowser
             return $"{enumstrs}";
         }
 
-        private void lookupASSOC_OnDataRowDoubleClick(object sender, ASC.MfgCommon.Forms.LookupPickEventArgs e)
+        private void lookupASSOC_OnDataRowDoubleClick(object sender, EventArgs e)
         {
 
         }
 
-        private void lookupLINK_OnDataRowDoubleClick(object sender, ASC.MfgCommon.Forms.LookupPickEventArgs e)
+        private void lookupLINK_OnDataRowDoubleClick(object sender, EventArgs e)
         {
 
         }
 
-        private void lookupLOG_OnDataRowDoubleClick(object sender, ASC.MfgCommon.Forms.LookupPickEventArgs e)
+        private void lookupLOG_OnDataRowDoubleClick(object sender, EventArgs e)
         {
 
         }
@@ -321,10 +318,10 @@ namespace ErpCnn2g.DataInterfaceBrowser
             using (var frm = new OptionsDialog())
             {
                 frm.UseReverseOrder._swt.Value = dbcfg.UseReverseOrder;
-                frm.LimitToMaxRecords._mtb.text = dbcfg.LimitToMaxRecords.ToString();
-                frm.FilterCommDirValue._mtb.text = dbcfg.FilterCommDirValue.ToString();
-                frm.ApplyFilterDelay._mtb.text = dbcfg.ApplyFilterDelay.ToString();
-                frm.SimulateRequestReplyCustEntId._mtb.text = dbcfg.SimulateRequestReplyCustEntId.ToString();
+                frm.LimitToMaxRecords._mtb.Text = dbcfg.LimitToMaxRecords.ToString();
+                frm.FilterCommDirValue._mtb.Text = dbcfg.FilterCommDirValue.ToString();
+                frm.ApplyFilterDelay._mtb.Text = dbcfg.ApplyFilterDelay.ToString();
+                frm.SimulateRequestReplyCustEntId._mtb.Text = dbcfg.SimulateRequestReplyCustEntId.ToString();
 
                 var dlgRslt = frm.ShowDialog();
 

@@ -1,5 +1,5 @@
 using ErpCnn2g.IO;
-using ErpCnn2g.IO.EcCoreDiSchema;
+using static ErpCnn2g.IO.EcCoreDiSchema;
 using System.Collections.Generic;
 using System.ComponentModel;
 using static ErpCnn2g.IO.EcCoreDiSchema.Fields_EcLINK;
@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using System;
 using System.Linq;
 using ErpCnn2g.Interfaces;
-using ACET = ADC.Common4VLT.EntityTypes;
 
 namespace ErpCnn2g.DataInterfaceBrowser
 {
@@ -31,14 +30,14 @@ namespace ErpCnn2g.DataInterfaceBrowser
         }
 
         /// <summary>
-        /// A null dictionary is ignored. A dictionary without a COMM_DIR key throws, and a
+        /// A null dictionary is ignored. A dictionary without a comm_dir key throws, and a
         /// direction not listed below does nothing.
         /// </summary>
         public void ExecuteLink(Dictionary<Fields_EcLINK, object> linkData)
         {
             if (linkData == null) return;
 
-            switch (linkData[COMM_DIR])
+            switch (linkData[comm_dir])
             {
                 case EcCoreDiSchema.COMM_DIR.ACAD_CNN_Request:
                 case EcCoreDiSchema.COMM_DIR.ACAD_CNN_FileRequest:
@@ -51,7 +50,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
                     }
                 case EcCoreDiSchema.COMM_DIR.ACAD_CNN_Reply:
                     {
-                        var status = (string)linkData[EcCoreDiSchema.Fields_EcLINK.STATUS];
+                        var status = (string)linkData[EcCoreDiSchema.Fields_EcLINK.comm_status];
 
                         // A reply writes no file; it only writes its status back to the LINK table
                         // through the current link filter.

@@ -13,6 +13,7 @@ namespace ErpCnn2g.Interfaces
         List<IEcCoreDataField> DataFields { get; set; }
         EcCoreDiSchema.DiTableTypes TableType { get; }
         void CollectAdditionalDataFields();
+        void ReverseColumns();
         /// <summary>
         /// Checks the table on the given open connection and may create it; msg explains a failure.
         /// </summary>

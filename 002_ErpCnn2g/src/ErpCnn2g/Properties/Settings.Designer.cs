@@ -53,5 +53,17 @@ namespace ErpCnn2g.Properties {
                 this["ConfigFormMainState"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string DiConnectionString {
+            get {
+                return ((string)(this["DiConnectionString"]));
+            }
+            set {
+                this["DiConnectionString"] = value;
+            }
+        }
     }
 }

@@ -4,7 +4,7 @@ using Ixsato.EVVETIA.Common4VLT.Enums;
 using Ixsato.EVVETIA.Common4VLT.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using ErpConnector.Interfaces;
+using ErpCnn2g.Interfaces;
 using Ixsato.EVVETIA.Common4VLT.Utilities;
 
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Ixsato.EVVETIA.Common4VLT.Enums;
 using Ixsato.EVVETIA.Common4VLT.Utilities;
 using Autodesk.Connectivity.WebServices;
-using ErpConnector.Interfaces;
+using ErpCnn2g.Interfaces;
 using log4net;
 using Ixsato.EVVETIA.Common4VLT.Extensions;
 

@@ -5,7 +5,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Enums;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Ixsato.EVVETIA.Common4VLT.Enums;
 using Ixsato.EVVETIA.Common4VLT.Extensions;
-using ErpConnector.Interfaces;
+using ErpCnn2g.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
 using System;

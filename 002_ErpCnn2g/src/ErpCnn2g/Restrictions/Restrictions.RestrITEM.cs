@@ -6,7 +6,7 @@ using Ixsato.EVVETIA.Common4VLT.Extensions;
 using Ixsato.EVVETIA.Common4VLT.Utilities;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using ErpConnector.Interfaces;
+using ErpCnn2g.Interfaces;
 
 namespace ErpCnn2g.Restrictions
 {

@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace ErpConnector.DataInterfaceBrowser
+namespace ErpCnn2g.DataInterfaceBrowser
 {
 	/// <summary>
 	/// The data interface browser reads the loaded rows through the Data table.

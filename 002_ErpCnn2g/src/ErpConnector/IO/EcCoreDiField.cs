@@ -3,10 +3,10 @@ using System.Data;
 
 using Autodesk.Connectivity.WebServices;
 
-using ErpConnector.Interfaces;
+using ErpCnn2g.Interfaces;
 using log4net;
 
-namespace ErpConnector.IO {
+namespace ErpCnn2g.IO {
   /// <summary>
   /// Describes one column of a staging table: SQL Server type, nullability, size, default value and
   /// whether it can be mapped.
@@ -20,49 +20,49 @@ namespace ErpConnector.IO {
 
     private string _name;
     public string Name {
-      get { return null;}
-      set { }
+      get { return _name;}
+      set { _name = value; }
     }
 
     private SqlDbType _fieldType;
     public SqlDbType FieldType {
-      get { return default(SqlDbType); }
-      set { }
+      get { return _fieldType; }
+      set { _fieldType = value; }
     }
 
     private bool _canbeNull;
     public bool CanBeNull {
-      get { return true; }
-      set { }
+      get { return _canbeNull; }
+      set { _canbeNull = value; }
     }
 
     private int _lenght;
     public int Lenght {
-      get { return 0; }
-      set { }
+      get { return _lenght; }
+      set { _lenght = value; }
     }
 
     private int _decimals;
     public int Decimals {
-      get { return 0; }
-      set { }
+      get { return _decimals; }
+      set { _decimals = value; }
     }
     private object _defaultValue;
     public object DefaultValue {
-      get { return null; }
-      set { }
+      get { return _defaultValue; }
+      set { _defaultValue = value; }
     }
 
     private bool _mappable;
     public bool Mappable {
-      get { return true; }
-      set { }
+      get { return _mappable; }
+      set { _mappable = value; }
     }
 
-    private bool _importEnabled;
+    private bool _importEnabled = true;
     public bool ImportEnabled {
-      get { return true; }
-      set { }
+      get { return _importEnabled; }
+      set { _importEnabled = value; }
     }
 
     /// <summary>
@@ -76,6 +76,13 @@ namespace ErpConnector.IO {
     /// lenght and decimals of -1 and no default value.
     /// </summary>
     public EcCoreDiField(string fieldName, SqlDbType fieldType, bool mappable, bool canBeNull = true, int lenght = -1, int decimals = -1, object defaultValue = null) {
+      _name = fieldName;
+      _fieldType = fieldType;
+      _mappable = mappable;
+      _canbeNull = canBeNull;
+      _lenght = lenght;
+      _decimals = decimals;
+      _defaultValue = defaultValue;
     }
 
     public string SqlAddColumnSyntax {

@@ -6,14 +6,12 @@ using System.Linq;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
-using ErpConnector.Interfaces;
+using ErpCnn2g.Interfaces;
 using log4net;
 
-// WebService Reference
-using IoData = ErpConnector.Interfaces.InputOutputData;
 
 
-namespace ErpConnector.IO {
+namespace ErpCnn2g.IO {
   /// <summary>
   /// Licensed like the other connector types. The static constructor checks the license before
   /// first use.
@@ -30,7 +28,15 @@ namespace ErpConnector.IO {
       LicenseManager.Validate(typeof(EcCoreDiSchema));
     }
 
-    public EcCoreDiSchema(IEcCore ecCore) {
+    public EcCoreDiSchema(EcCore ecCore) {
+      Ec = ecCore;
+    }
+
+    /// <summary>
+    /// The core's table type of that name, e.g. "EcLINK"; null for any other name.
+    /// </summary>
+    public IEcCoreDataTable GetTblTypeByName(string tableName) {
+      return new[] { Ec.ENTITY_TableType, Ec.ASSOC_TableType, Ec.LINK_TableType, Ec.LOG_TableType }.FirstOrDefault(t => t != null && t.TableType.ToString() == tableName);
     }
 
     /// <summary>
@@ -125,7 +131,21 @@ namespace ErpConnector.IO {
       link_type, // unused, could be used to dedicate the type of inks, own ikn for workflow, createion links, latest information from the Vault, and more.
       vault, // the name of the vault that matches the EC-ID attached to this vault, Entity Catalog and Import is then helden in the system
       object_type, // Entity Type on the Vault
-      object_name // Unique objec name like Number, Filename
+      object_name, // Unique objec name like Number, Filename
+      comm_dir, // direction of the request or reply between the connector and a client app, see COMM_DIR
+      comm_status // communication status of the request or reply
+    }
+
+    /// <summary>
+    /// Direction of a link's request or reply: from the client app to the connector (ACAD_CNN) or
+    /// back (CNN_ACAD).
+    /// </summary>
+    public enum COMM_DIR {
+      ACAD_CNN_Request,
+      ACAD_CNN_FileRequest,
+      ACAD_CNN_Reply,
+      CNN_ACAD_Request,
+      CNN_ACAD_Reply
     }
 
     /// <summary>

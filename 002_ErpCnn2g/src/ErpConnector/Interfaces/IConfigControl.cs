@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Ixsato.EVVETIA.Common4VLT.Forms;
 
-namespace ErpConnector.Interfaces
+namespace ErpCnn2g.Interfaces
 {
 	/// <summary>
 	/// One configuration page; its settings are exported as XML through GetConfigXmlString.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ErpConnector.Interfaces
+namespace ErpCnn2g.Interfaces
 {
 	/// <summary>
 	/// Each method returns the pages for one configuration tab group.

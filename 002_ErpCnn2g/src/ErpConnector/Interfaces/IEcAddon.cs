@@ -4,7 +4,7 @@ using Autodesk.Connectivity.Explorer.Extensibility;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 
-namespace ErpConnector.Interfaces
+namespace ErpCnn2g.Interfaces
 {
 	public interface IEcAddon
 	{

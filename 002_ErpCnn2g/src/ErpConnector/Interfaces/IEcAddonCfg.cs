@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ErpConnector.Interfaces
+namespace ErpCnn2g.Interfaces
 {
 	public interface IEcAddonCfg
 	{

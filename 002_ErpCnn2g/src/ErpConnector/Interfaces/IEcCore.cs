@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using Autodesk.Connectivity.Explorer.Extensibility;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using ErpConnector.LocalConfiguration;
+using ErpCnn2g.LocalConfiguration;
 
-namespace ErpConnector.Interfaces
+namespace ErpCnn2g.Interfaces
 {
 	/// <summary>
 	/// The core given to add-ons: Vault and SQL connections, configuration, logger and cache.

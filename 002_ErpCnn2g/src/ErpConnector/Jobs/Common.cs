@@ -4,8 +4,9 @@ using System.Linq;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Ixsato.EVVETIA.Common4VLT;
 
-namespace ErpConnector.Jobs {
+namespace ErpCnn2g.Jobs {
   /// <summary>
   /// LicenseManager.Validate in the static constructor asks this provider whether the type may be
   /// used.
@@ -52,6 +53,12 @@ namespace ErpConnector.Jobs {
     // Also used to retry after a exception, by creating a new specific job.
     static public SchedJob SetImportInitiateSchedJob(EcCore ec, bool removeObsoleteSchedJobs=false) {
       SchedJob scheduledJob = null;
+      SchedJob sJob = new SchedJob();
+      sJob.Typ = JobMaster.GetJobTypeStringByJobTypeEnum(JobMaster.JobTypes.ImportInitiate);
+      sJob.Descr = string.Format("{0}: {1}", sJob.Typ, ec.Connection.Vault);
+      sJob.ParamArray = new JobParam[0];
+      sJob.Priority = 10;
+      scheduledJob = JobMaster.SetSchedJob(ec.Connection, sJob, removeObsoleteSchedJobs);
       return scheduledJob;
     }
   }

@@ -1,5 +1,4 @@
-using ErpConnector.Interfaces;
-using ErpConnector.UI;
+using ErpCnn2g.Interfaces;
 using log4net;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,7 +8,7 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.Connectivity.JobProcessor.Extensibility;
 
-namespace ErpConnector.Jobs {
+namespace ErpCnn2g.Jobs {
   /// <summary>
   /// Licensed the same way as Common. A failed check makes the whole cache unusable, not just one
   /// call.

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace ErpConnector.Properties {
+namespace ErpCnn2g.Properties {
     /// <summary>
     ///   Třída prostředku se silnými typy pro vyhledávání lokalizovaných řetězců atp.
     /// </summary>
@@ -1995,7 +1995,7 @@ namespace ErpConnector.Properties {
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static Resources() {
-            global::System.ComponentModel.LicenseManager.Validate(typeof(global::ErpConnector.Properties.Resources));
+            global::System.ComponentModel.LicenseManager.Validate(typeof(global::ErpCnn2g.Properties.Resources));
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ErpConnector.Settings
+namespace ErpCnn2g.Settings
 {
 	/// <summary>
 	/// Import and export levels are separate, so each direction is set on its own.

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace ErpConnector.Settings
+namespace ErpCnn2g.Settings
 {
 	/// <summary>
 	/// Identity and display names of an entity type; no field is validated here.

@@ -7,14 +7,14 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Settings;
-using ErpConnector.Forms;
-using ErpConnector.Helpers;
-using ErpConnector.Interfaces;
-using ErpConnector.IO;
-using ErpConnector.Ui;
-using ErpConnector.Utilities;
+using ErpCnn2g.Forms;
+using ErpCnn2g.Helpers;
+using ErpCnn2g.Interfaces;
+using ErpCnn2g.IO;
+using ErpCnn2g.Ui;
+using ErpCnn2g.Utilities;
 
-namespace ErpConnector.Settings
+namespace ErpCnn2g.Settings
 {
 	/// <summary>
 	/// Per-item settings stored as XML. Boolean options start true, so an element missing from

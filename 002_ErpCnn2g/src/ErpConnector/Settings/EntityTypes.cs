@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using ErpConnector.IO;
-using ErpConnector.Interfaces;
+using ErpCnn2g.IO;
+using ErpCnn2g.Interfaces;
 
-namespace ErpConnector.Settings
+namespace ErpCnn2g.Settings
 {
 	[Serializable]
 	[XmlRoot("Entities")]

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ErpConnector.Settings
+namespace ErpCnn2g.Settings
 {
 	[System.Serializable]
 	public class Links

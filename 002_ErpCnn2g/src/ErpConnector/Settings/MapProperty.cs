@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using ErpConnector.IO;
+using ErpCnn2g.IO;
 
-namespace ErpConnector.Settings
+namespace ErpCnn2g.Settings
 {
 	[System.Serializable]
 	public class MapProperty
