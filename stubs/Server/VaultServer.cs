@@ -103,7 +103,7 @@ namespace VaultStub
         /// <summary>Permission ids of the server, by the names that role-permission checks ask for.</summary>
         public static readonly Dictionary<string, long> PermissionIds = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase)
         {
-            { "ManageSite", 111 }, { "UpdateACL", 140 }, { "SetVaultOption", 82 }, { "AddCategory", 300 },
+            { "ManageSite", 111 }, { "UpdateACL", 140 }, { "SetVaultOption", 76 }, { "AddCategory", 300 },
             { "UpdateCategoriesBehaviorAssignmentTypes", 301 }, { "AddLifeCycleDefinition", 302 }, { "AddLifeCycleState", 303 },
             { "UpdateFileCategories", 304 }, { "UpdateFileLifeCycleDefinitions", 305 }, { "UpdateFileLifeCycleStates", 306 },
         };

@@ -20,13 +20,8 @@ namespace Autodesk.Connectivity.WebServices
 
         public Group[] GetAllGroups() { return Server.Groups.ToArray(); }
 
-        public Group GetGroupByName(string name)
-        {
-            var group = Server.Groups.FirstOrDefault(g => g.Name == name);
-            if (group == null)
-                Server.Fail(1101, "Group not found: " + name);
-            return group;
-        }
+        /// <summary>The group of that exact name, or null when there is none.</summary>
+        public Group GetGroupByName(string name) { return Server.Groups.FirstOrDefault(g => g.Name == name); }
 
         public GroupInfo GetGroupInfoByGroupId(long groupId)
         {
