@@ -133,7 +133,6 @@ namespace Ixsato.EVVETIA.Common4VLT
             {
                 // Die gesuchte Gruppe ermitteln
                 Group grp = wsMgr.AdminService.GetGroupByName(groupName);
-                isMember = true;
                 if (grp != null)
                 {
                     // Die Eigenschaften (Users, Groups) der Gruppe ermitteln
