@@ -97,9 +97,9 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
 			errMsg = "";
 			try
 			{
-				// The trailing backslash makes the value a directory path. CreateDirectory also
+				// The trailing separator makes the value a directory path. CreateDirectory also
 				// creates any missing parent folders.
-				string sPath = Path.GetDirectoryName(fullFileName) + @"\";
+				string sPath = Path.GetDirectoryName(fullFileName) + Path.DirectorySeparatorChar;
 				if (!Directory.Exists(sPath))
 					Directory.CreateDirectory(sPath);
 			}
