@@ -201,12 +201,12 @@ namespace Ixsato.EVVETIA.Common4VLT
         }
 
         /// <summary>
-        /// Overload for server Job objects; the cast to IJob only works if that type implements
-        /// IJob.
+        /// Overload for server Job objects; the server job is taken over into a client Job with
+        /// its type, parameters, description and priority.
         /// </summary>
         public static bool IsCreatedByNotExistingSchedJob(Vault.Currency.Connections.Connection vltCn, Autodesk.Connectivity.WebServices.Job job)
         {
-            return JobMaster.IsCreatedByNotExistingSchedJob(vltCn, job as IJob);
+            return JobMaster.IsCreatedByNotExistingSchedJob(vltCn, job == null ? null : new Job(job.Typ, new JobParams(job.ParamArray), job.Descr, job.Priority));
         }
 
 

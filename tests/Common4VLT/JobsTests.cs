@@ -69,6 +69,7 @@ namespace Tests.Common4VLT
             var import = new Ixsato.EVVETIA.Common4VLT.Job("Ixsato.Import");
             import.AddParam("ScheduledJobId", first.Id.ToString());
             Assert.True(JobMaster.IsCreatedByNotExistingSchedJob(v.Cn, import));
+            Assert.True(JobMaster.IsCreatedByNotExistingSchedJob(v.Cn, new Autodesk.Connectivity.WebServices.Job { Typ = "Ixsato.Import", ParamArray = import.ParamsAsArray }));
             import.AddParam("ScheduledJobId", changed.Id.ToString());
             Assert.False(JobMaster.IsCreatedByNotExistingSchedJob(v.Cn, import));
 
