@@ -370,8 +370,8 @@ namespace Ixsato.EVVETIA.Common4VLT
                 case EvaluateTimeStampMode.DayOfWeek:
                     int hour = (int)timeLimit;
                     // timeLimit is read as hours.minutes, not as decimal hours: 6.30 gives hour 6,
-                    // minute 30. Floating point can lose a minute, e.g. 6.29 may give 28.
-                    int minute = (int)((timeLimit - (int)timeLimit) * 100);
+                    // minute 30.
+                    int minute = (int)Math.Round((timeLimit - (int)timeLimit) * 100);
                     // An invalid start time here rejects the run, while CanBeStarted moves it to
                     // midnight instead.
                     if (timeLimit < 0 || hour > 23 || minute > 59)
@@ -397,7 +397,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             DateTime dtTs = GetTimeStamp();
             DateTime now = DateTime.Now;
             int hour = (int)timeLimit;
-            int minute = (int)((timeLimit - (int)timeLimit) * 100);
+            int minute = (int)Math.Round((timeLimit - (int)timeLimit) * 100);
             // An out-of-range start time falls back to midnight, so the task becomes due at the
             // first check of each day.
             if (timeLimit < 0 || hour > 23 || minute > 59)

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Threading.Tasks;
+using System.Threading;
 using Autodesk.Connectivity.Explorer.Extensibility;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Ixsato.EVVETIA.Common4VLT;
@@ -109,9 +109,10 @@ namespace Tests.Common4VLT
             Assert.Same(v.Cn, vc.Get());
 
             v.Server.Online = false;
-            var back = Task.Delay(700).ContinueWith(t => v.Server.Online = true);
+            var back = new Thread(() => { Thread.Sleep(700); v.Server.Online = true; });
+            back.Start();
             var cn = vc.Get();
-            back.Wait();
+            back.Join();
 
             Assert.NotSame(v.Cn, cn);
             Assert.NotSame(v.Cn.WebServiceManager, cn.WebServiceManager);

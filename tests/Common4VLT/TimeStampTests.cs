@@ -49,7 +49,7 @@ namespace Tests.Common4VLT
             Assert.Equal(t2, ts.GetTimeStamp());
 
             ts.DeleteTimeStamp();
-            Assert.Empty(v.Server.Files.Where(f => f.File.Name == "last.txt"));
+            Assert.DoesNotContain(v.Server.Files, f => f.File.Name == "last.txt");
             Assert.Equal(DateTime.MinValue, ts.GetTimeStamp());
         }
 
