@@ -43,3 +43,29 @@ namespace Autodesk.Connectivity.Explorer.Extensibility
         }
     }
 }
+
+namespace VaultStub
+{
+    using Autodesk.Connectivity.Explorer.Extensibility;
+    using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+
+    /// <summary>The host's part: an explorer session with its connection and the current selection.</summary>
+    public class ExplorerApplication : IApplication, IApplicationContext
+    {
+        public ExplorerApplication(Connection connection) { Connection = connection; CurrentSelectionSet = new List<ISelection>(); }
+
+        public Connection Connection { get; private set; }
+        public IEnumerable<ISelection> CurrentSelectionSet { get; set; }
+        public IApplication Application { get { return this; } }
+    }
+
+    /// <summary>One selected object; for files the id is the master id.</summary>
+    public class Selection : ISelection
+    {
+        public Selection(long id, string label, SelectionTypeId typeId) { Id = id; Label = label; TypeId = typeId; }
+
+        public long Id { get; private set; }
+        public string Label { get; private set; }
+        public SelectionTypeId TypeId { get; private set; }
+    }
+}
