@@ -75,6 +75,8 @@ namespace VaultStub
         public readonly List<FileVersion> Files = new List<FileVersion>();
         public readonly List<PropDefRecord> PropDefs = new List<PropDefRecord>();
         public readonly Dictionary<long, Dictionary<long, object>> PropValues = new Dictionary<long, Dictionary<long, object>>();
+        /// <summary>Values written to a checked-out file, by master id; the check-in moves them onto the new version.</summary>
+        public readonly Dictionary<long, Dictionary<long, object>> PendingValues = new Dictionary<long, Dictionary<long, object>>();
         public readonly List<ContentSource> ContentSources = new List<ContentSource>();
         public readonly List<Cat> Categories = new List<Cat>();
         public readonly List<CatCfg> CategoryConfigs = new List<CatCfg>();

@@ -120,6 +120,7 @@ namespace Autodesk.Connectivity.WebServices
         public File UndoCheckoutFile(long masterId, out ByteArray downloadTicket)
         {
             var latest = CheckedOutToMe(masterId);
+            Server.PendingValues.Remove(masterId);
             latest.CheckedOut = false;
             latest.CkOutUserId = -1;
             latest.CkOutMach = null;
@@ -155,7 +156,10 @@ namespace Autodesk.Connectivity.WebServices
                 v.File.CkOutMach = previous.File.CkOutMach;
             }
             Server.Files.Add(v);
-            foreach (var val in Server.Values(previous.File.Id))
+            Dictionary<long, object> pending;
+            Server.PendingValues.TryGetValue(masterId, out pending);
+            Server.PendingValues.Remove(masterId);
+            foreach (var val in Server.Values(previous.File.Id).Concat(pending ?? new Dictionary<long, object>()))
                 Server.Values(v.File.Id)[val.Key] = val.Value;
             Server.ApplyEmbedded(v);
             return v.File;
@@ -218,8 +222,11 @@ namespace Autodesk.Connectivity.WebServices
             for (int i = 0; i < masterIds.Length; i++)
             {
                 var file = CheckedOutToMe(masterIds[i]);
+                Dictionary<long, object> pending;
+                if (!Server.PendingValues.TryGetValue(masterIds[i], out pending))
+                    Server.PendingValues[masterIds[i]] = pending = new Dictionary<long, object>();
                 foreach (var p in values[i].Items)
-                    Server.Values(file.Id)[p.PropDefId] = p.Val;
+                    pending[p.PropDefId] = p.Val;
                 result.Add(file);
             }
             return result.ToArray();
@@ -285,12 +292,19 @@ namespace Autodesk.Connectivity.WebServices
             }
         }
 
+        /// <summary>A copy of the version's BOM, so that changes of the caller reach the vault only through a check-in.</summary>
         public BOM GetBOMByFileId(long fileId)
         {
             var v = Server.Version(fileId);
             if (v == null)
                 Server.Fail(1013, "File not found: " + fileId);
-            return v.Bom;
+            if (v.Bom == null)
+                return null;
+            var xml = new System.Xml.Serialization.XmlSerializer(typeof(BOM));
+            var ms = new System.IO.MemoryStream();
+            xml.Serialize(ms, v.Bom);
+            ms.Position = 0;
+            return (BOM)xml.Deserialize(ms);
         }
 
         /// <summary>The values of the BOM's root component, each joined to the property definition mapped to its moniker.</summary>
