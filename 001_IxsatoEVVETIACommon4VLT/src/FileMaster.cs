@@ -327,7 +327,7 @@ namespace Ixsato.EVVETIA.Common4VLT
 
                 // A missing path is reported as FileNotFound and reaches the caller through the
                 // catch below as a thrown exception.
-                if (vFiles == null || vFiles.Length == 0)
+                if (vFiles == null || vFiles.Length == 0 || vFiles[0].Id == -1)
                 {
                     throw new Exception(Resources.FileNotFound + ": " + vaultFileFullName);
                 }
