@@ -92,9 +92,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             object returnVal = propVal;
             if (propDef.HasListValues)
             {
-                // This compares references with ==, so a value only matches when it is the same
-                // object as a list entry.
-                PropertyDefinition.EnumeratedValue enumVal = propDef.ValueList.FirstOrDefault(v => v == propVal);
+                PropertyDefinition.EnumeratedValue enumVal = propDef.ValueList.FirstOrDefault(v => Equals(v.Value, propVal));
                 if (enumVal != null)
                 {
                     returnVal = enumVal.Value;
@@ -573,7 +571,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                                     // The BOM value is found by joining the property id to the
                                     // component attribute; this assumes CompAttrArray is present
                                     // whenever a property matched.
-                                    BOMCompAttr bomVal = bom.CompAttrArray.FirstOrDefault(a => a.Id == bp.Id);
+                                    BOMCompAttr bomVal = bom.CompAttrArray.FirstOrDefault(a => a.PropId == bp.Id);
                                     if (bomVal != null && !string.IsNullOrWhiteSpace(bomVal.Val))
                                     {
                                         returnValue = bomVal.Val;
