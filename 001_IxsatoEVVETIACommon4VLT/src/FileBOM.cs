@@ -155,8 +155,8 @@ namespace Ixsato.EVVETIA.Common4VLT
                                 fbRow.Order = schmOcc.Order;
                                 itemExplanation = "GetBOMQtys";
                                 double calculatedQty = 0;
-                                fbRow.Quant = GetQuantities(fileBOM, fbRow.BOMComp, schmOcc, ref calculatedQty);
-                                fbRow.TotalQty = calculatedQty;
+                                fbRow.Quant = GetQuantities(fileBOM, fbRow.BOMComp, schmOcc, ref calculatedQty) * cldQtyMultiplicator;
+                                fbRow.TotalQty = calculatedQty * cldQtyMultiplicator;
                                 itemExplanation = "GetBOMCompAttrs";
                                 fbRow.PopulateBOMCompAttrs(schmOcc.CompId, fileBOM);
                                 SumUpToExisting(res, new[] { fbRow });
