@@ -203,6 +203,7 @@ namespace Autodesk.Connectivity.WebServices
             {
                 Id = Server.NewId(), Name = name, FolderId = folderId, Comm = comment, CreateDate = DateTime.Now, ModDate = lastWrite,
                 FileClass = classification, Hidden = hidden, CkOutUserId = -1, CreateUserName = Server.UserById(UserId)?.Name,
+                Cat = new CatInfo { CatId = -1 },
             };
         }
 

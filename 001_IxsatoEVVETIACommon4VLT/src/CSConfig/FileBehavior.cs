@@ -129,9 +129,10 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
         /// </summary>
         private bool UserUsesCustomBehavior { get; set; }
         /// <summary>
-        /// nisure IxsatoSystems configuration behavior is set correctly
+        /// nisure IxsatoSystems configuration behavior is set correctly; cfgFile comes back as the
+        /// version the behavior updates left
         /// </summary>
-        internal bool SetBehavior(Autodesk.Connectivity.WebServices.File cfgFile, out string msg)
+        internal bool SetBehavior(ref Autodesk.Connectivity.WebServices.File cfgFile, out string msg)
         {
             msg = string.Empty;
             string debugMsg = "init";

@@ -169,9 +169,10 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
             if (ProductCfgFileSet != null && ProductCfgFileSet.Any())
             {
                 var cfgFileType = CfgTypeToFileType(ProductCfgType);
-                // Picks the file matching the current mode. In SingleSite mode that is the first
-                // site file found, which need not be the local site's file.
-                var foundFile = ProductCfgFileSet.Values.FirstOrDefault(f => f.CfgType == cfgFileType);
+                // Picks the file matching the current mode. In SingleSite mode that is the local
+                // site's file.
+                var foundFile = ProductCfgFileSet.Values.FirstOrDefault(f => f.CfgType == cfgFileType
+                    && (cfgFileType != File.FileType.SingleSiteCfg || f.VaultFile.Name.Equals(ConfigFileName_LocalSite, StringComparison.CurrentCultureIgnoreCase)));
 
                 if (foundFile != null)
                 {
@@ -483,28 +484,6 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                     }
                 }
 
-                // Files are created in order: mode file first, then the MultiSite file, then the
-                // local site file. Each file created joins the set and can be offered as a copy
-                // source for the ones after it.
-                if (createMissingFiles)
-                {
-                    if (isMissingCfgTypeFile)
-                    {
-                        funcNameForErrMsg = $"AddMissingCfgFile: '{ConfigFileName_CfgType}'";
-                        CreateCfgFile(File.FileType.CfgType);
-                    }
-                    if (isMissingMultiSiteFile)
-                    {
-                        funcNameForErrMsg = $"AddMissingCfgFile: '{ConfigFileName_MultiSite}'";
-                        CreateCfgFile(File.FileType.MultiSiteCfg);
-                    }
-                    if (isMissingSingleSiteFile)
-                    {
-                        funcNameForErrMsg = $"AddMissingCfgFile: '{ConfigFileName_LocalSite}'";
-                        CreateCfgFile(File.FileType.SingleSiteCfg);
-                    }
-                }
-
                 if (ProductCfgFileSet.Any())
                 {
                     funcNameForErrMsg = "GetDownloadTickets";
@@ -528,6 +507,29 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                     if (cfgTypeFile != null && cfgTypeFile.FileContent_Original.StartsWith(Manager.ConfigType.SingleSite.ToString(), StringComparison.CurrentCultureIgnoreCase))
                     {
                         ProductCfgType = Manager.ConfigType.SingleSite;
+                    }
+                }
+
+                // Files are created after the existing contents are read, so those can be offered
+                // as copy sources, and in order: mode file first, then the MultiSite file, then the
+                // local site file. Each file created joins the set and can be offered as a copy
+                // source for the ones after it.
+                if (createMissingFiles)
+                {
+                    if (isMissingCfgTypeFile)
+                    {
+                        funcNameForErrMsg = $"AddMissingCfgFile: '{ConfigFileName_CfgType}'";
+                        CreateCfgFile(File.FileType.CfgType);
+                    }
+                    if (isMissingMultiSiteFile)
+                    {
+                        funcNameForErrMsg = $"AddMissingCfgFile: '{ConfigFileName_MultiSite}'";
+                        CreateCfgFile(File.FileType.MultiSiteCfg);
+                    }
+                    if (isMissingSingleSiteFile)
+                    {
+                        funcNameForErrMsg = $"AddMissingCfgFile: '{ConfigFileName_LocalSite}'";
+                        CreateCfgFile(File.FileType.SingleSiteCfg);
                     }
                 }
             }
@@ -597,8 +599,8 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
 
         /// <summary>
         /// Uploads the content as a new file in the config folder, with the product version as the
-        /// comment. A failure to set the behavior only shows a warning, and the added file is still
-        /// returned.
+        /// comment. A failure to set the behavior only shows a warning. The file is returned as the
+        /// behavior updates left it, since each update adds a version.
         /// </summary>
         private Autodesk.Connectivity.WebServices.File AddCfgFileToVault(string fileName, string fileContent)
         {
@@ -632,7 +634,7 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
 
                     funcNameForErrMsg = $"'{fileName}' SetFileBehavior";
                     string errMsg = null;
-                    if (!CfgFileBeh.SetBehavior(vaultFile, out errMsg))
+                    if (!CfgFileBeh.SetBehavior(ref vaultFile, out errMsg))
                     {
                         MessageBox.Show(
                            errMsg,
