@@ -19,7 +19,7 @@ namespace Tests.Common4VLT
             return v;
         }
 
-        static File Latest(TestVault v, string name)
+        static Autodesk.Connectivity.WebServices.File Latest(TestVault v, string name)
         {
             return v.Server.LatestVersions().Select(f => f.File).Single(f => f.Name == name);
         }
