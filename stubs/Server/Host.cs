@@ -49,7 +49,7 @@ namespace VaultStub
             {
                 var child = Folders.FirstOrDefault(f => f.ParId == folder.Id && f.Name == name);
                 if (child == null)
-                    Folders.Add(child = new Folder { Id = NewId(), Name = name, FullName = folder.FullName + "/" + name, ParId = folder.Id, CreateDate = DateTime.Now });
+                    Folders.Add(child = new Folder { Id = NewId(), Name = name, FullName = folder.FullName + "/" + name, ParId = folder.Id, CreateDate = DateTime.Now, Cat = new CatInfo { CatId = -1 } });
                 folder = child;
             }
             return folder;

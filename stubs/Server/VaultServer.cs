@@ -113,7 +113,7 @@ namespace VaultStub
         public VaultServer()
         {
             VaultId = NewId();
-            Folders.Add(new Folder { Id = NewId(), Name = "$", FullName = "$", ParId = -1, CreateDate = DateTime.Now });
+            Folders.Add(new Folder { Id = NewId(), Name = "$", FullName = "$", ParId = -1, CreateDate = DateTime.Now, Cat = new CatInfo { CatId = -1 } });
             var local = new Wkgrp { Id = NewId(), Label = "Local", DbServer = "localhost\\AUTODESKVAULT", Descr = "local workgroup" };
             Workgroups.Add(local);
             LocalWorkgroupId = local.Id;

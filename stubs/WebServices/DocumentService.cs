@@ -41,7 +41,7 @@ namespace Autodesk.Connectivity.WebServices
             if (Server.Folders.Any(f => f.ParId == parentId && f.Name.Equals(name, StringComparison.OrdinalIgnoreCase)))
                 Server.Fail(1011, "Folder already exists: " + parent.FullName + "/" + name);
             var cat = Server.Categories.FirstOrDefault(c => c.Id == catId);
-            var folder = new Folder { Id = Server.NewId(), Name = name, FullName = parent.FullName + "/" + name, ParId = parentId, IsLib = isLibrary, CreateDate = DateTime.Now, Cat = cat == null ? null : new CatInfo { CatId = cat.Id, CatName = cat.Name } };
+            var folder = new Folder { Id = Server.NewId(), Name = name, FullName = parent.FullName + "/" + name, ParId = parentId, IsLib = isLibrary, CreateDate = DateTime.Now, Cat = cat == null ? new CatInfo { CatId = -1 } : new CatInfo { CatId = cat.Id, CatName = cat.Name } };
             Server.Folders.Add(folder);
             return folder;
         }
