@@ -110,8 +110,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
             buttonBrowseForSourceFldr.Visible = _allowToSelectSourceFldr;
             buttonBrowseForTargetFldr.Visible = _allowToSelectTargetFldr;
 
-            // Tree structure depth to clone
-            comboBoxCloneToDepth.SelectedIndex = Math.Min(comboBoxCloneToDepth.Items.Count - 1, _cloneToDepth);
+            // Tree structure depth to clone: index 0 is "All", so a depth beyond the items (99) selects it
+            comboBoxCloneToDepth.SelectedIndex = _cloneToDepth < comboBoxCloneToDepth.Items.Count ? _cloneToDepth : 0;
             comboBoxCloneToDepth.Visible = _ShowCloneToDepthCombo;
             lblCloneLevel.Visible = comboBoxCloneToDepth.Visible;
 
