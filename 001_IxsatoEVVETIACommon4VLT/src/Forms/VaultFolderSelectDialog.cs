@@ -32,6 +32,7 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
             {
                 foreach (string name in initialPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Skip(1))
                 {
+                    LoadSubFolders(node);
                     node.Expand();
                     TreeNode child = node.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.Equals(name, StringComparison.OrdinalIgnoreCase));
                     if (child == null)
@@ -54,13 +55,22 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
 
         private void treeViewFolders_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
-            if (e.Node.Nodes.Count == 1 && e.Node.Nodes[0].Tag == null)
+            LoadSubFolders(e.Node);
+        }
+
+        /// <summary>
+        /// Replaces the placeholder of a node by its subfolders. Called directly as well, because a node
+        /// expanded before the tree has its window raises no BeforeExpand.
+        /// </summary>
+        private void LoadSubFolders(TreeNode node)
+        {
+            if (node.Nodes.Count == 1 && node.Nodes[0].Tag == null)
             {
-                e.Node.Nodes.Clear();
-                var folder = (Autodesk.Connectivity.WebServices.Folder)e.Node.Tag;
+                node.Nodes.Clear();
+                var folder = (Autodesk.Connectivity.WebServices.Folder)node.Tag;
                 foreach (var subFolder in VltCn.WebServiceManager.DocumentService.GetFoldersByParentId(folder.Id, false).OrderBy(f => f.Name))
                 {
-                    AddNode(e.Node.Nodes, subFolder);
+                    AddNode(node.Nodes, subFolder);
                 }
             }
         }
