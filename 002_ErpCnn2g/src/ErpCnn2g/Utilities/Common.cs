@@ -1,20 +1,22 @@
 using System.IO;
-using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Xml;
 
 namespace ErpCnn2g.Utilities
 {
     public static class Common
     {
         /// <summary>
-        /// The object as XML, serialized as its declared type T.
+        /// The object as indented XML without declaration (the file is written as UTF-8), serialized
+        /// as its declared type T; key-value pairs keep their keys and values.
         /// </summary>
         public static string ObjSer<T>(T obj)
         {
-            using (var writer = new StringWriter())
-            {
-                new XmlSerializer(typeof(T)).Serialize(writer, obj);
-                return writer.ToString();
-            }
+            var xml = new StringBuilder();
+            using (var writer = XmlWriter.Create(xml, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
+                new DataContractSerializer(typeof(T)).WriteObject(writer, obj);
+            return xml.ToString();
         }
 
         /// <summary>
