@@ -51,11 +51,14 @@ namespace Ixsato.EVVETIA.Common4VLT
             }
 
             // Values are fetched in one call in rule order, so allValuesFromProperties[i] belongs
-            // to conditionCheckedRuleConfig[i]; the object array supplies one default per name.
+            // to conditionCheckedRuleConfig[i]; the object array supplies one default per rule.
+            // Each rule finds its property by the PropDefId it saved, so a renamed property still
+            // matches.
+            var propDefs = vltCn.PropertyManager.GetPropertyDefinitions(classId.ToString(), null, PropertyDefinitionFilter.IncludeAll).Values;
             var allValuesFromProperties = PropertyMaster.GetPropVals(
                 vltCn,
                 iEntity,
-                conditionCheckedRuleConfig.Select(s => s.DisplayName).ToArray(),
+                conditionCheckedRuleConfig.Select(s => propDefs.First(d => d.Id == s.PropDefId)).ToArray(),
                 new object[conditionCheckedRuleConfig.Count]
             );
 
@@ -148,18 +151,19 @@ namespace Ixsato.EVVETIA.Common4VLT
         #region Private Methods
 
         /// <summary>
-        /// A null property value never satisfies a condition, not even IsEmpty or IsNot.
+        /// A null property value reads as empty text in string rules and in list rules with the
+        /// "Null or Empty" value (compared as text whatever the data type); it satisfies no other
+        /// condition.
         /// </summary>
         private static bool IsConditionTrue(ConditionRule conditionRuleConfig, object propValue)
         {
             var isTrue = false;
+            var dataType = conditionRuleConfig.Value == ConditionRulesControl.NULLOREMPTYCONDITIONVALUE ? PropertyDefinition.PropertyDataType.String : conditionRuleConfig.DataType.ToEnums<PropertyDefinition.PropertyDataType>();
 
-            if (propValue == null)
+            if (propValue == null && dataType != PropertyDefinition.PropertyDataType.String)
             {
                 return isTrue;
             }
-
-            var dataType = conditionRuleConfig.DataType.ToEnums<PropertyDefinition.PropertyDataType>();
 
             // Data types other than String, Numeric, Date and Bool leave the result false.
             switch (dataType)
@@ -196,8 +200,8 @@ namespace Ixsato.EVVETIA.Common4VLT
                 var Operator = ci.Condition.ToEnums<Enums.StringPropertyConditions>();
                 // Both sides are upper-cased so every string comparison is case-insensitive, e.g.
                 // "Abc" Contains "b" is true.
-                var ConditionValue = ci.Value.ToUpper();
-                var PropValue = propValue.ToString().ToUpper();
+                var ConditionValue = ci.Value == ConditionRulesControl.NULLOREMPTYCONDITIONVALUE ? "" : ci.Value.ToUpper();
+                var PropValue = Convert.ToString(propValue).ToUpper();
 
                 switch (Operator)
                 {

@@ -13,9 +13,9 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 
         /// <summary>
         /// This text is offered as a choice for list properties and is saved verbatim as the rule's
-        /// Value when chosen.
+        /// Value when chosen; ConditionMaster reads it as an empty value.
         /// </summary>
-        const string NULLOREMPTYCONDITIONVALUE = "Null or Empty";
+        internal const string NULLOREMPTYCONDITIONVALUE = "Null or Empty";
 
         #endregion
 
@@ -321,7 +321,7 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
         {
             try
             {
-                int index = GetSelectedRowIndex(dgv);
+                int index = e.RowIndex;
 
                 if (e.ColumnIndex == 0 &&
                     index >= 0)
