@@ -200,24 +200,34 @@ namespace Tests.Common4VLT
                 g.Columns.Add("c", "C");
                 return g;
             };
-            using (var saved = newGrid())
-            using (var restored = newGrid())
+            const string settings = @"Software\IxsatoSystems\Ixsato.EVVETIA.Common4VLT\Settings";
+            try
             {
-                saved.RowHeadersWidth = 30;
-                saved.Columns[0].Width = 50;
-                saved.Columns[1].Width = 60;
-                saved.Columns[2].Width = 70;
-                Forms.DataGridViewSave(saved, prefix);
+                using (var saved = newGrid())
+                using (var restored = newGrid())
+                {
+                    saved.RowHeadersWidth = 30;
+                    saved.Columns[0].Width = 50;
+                    saved.Columns[1].Width = 60;
+                    saved.Columns[2].Width = 70;
+                    Forms.DataGridViewSave(saved, prefix);
 
-                Forms.DataGridViewRestore(restored, prefix);
-                Assert.Equal(30, restored.RowHeadersWidth);
-                Assert.Equal(new[] { 50, 60, 70 }, restored.Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
+                    Forms.DataGridViewRestore(restored, prefix);
+                    Assert.Equal(30, restored.RowHeadersWidth);
+                    Assert.Equal(new[] { 50, 60, 70 }, restored.Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
 
-                Forms.DataGridViewReset(restored, prefix);
-                Assert.Equal(new[] { 100, 100, 100 }, restored.Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
-                Assert.Equal(43, restored.RowHeadersWidth);
-                using (var rk = Win32Registry.CurrentUser.OpenSubKey(@"Software\IxsatoSystems\Ixsato.EVVETIA.Common4VLT\Settings"))
-                    Assert.DoesNotContain(rk.GetValueNames(), n => n.StartsWith(prefix));
+                    Forms.DataGridViewReset(restored, prefix);
+                    Assert.Equal(new[] { 100, 100, 100 }, restored.Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
+                    Assert.Equal(43, restored.RowHeadersWidth);
+                    using (var rk = Win32Registry.CurrentUser.OpenSubKey(settings))
+                        Assert.DoesNotContain(rk.GetValueNames(), n => n.StartsWith(prefix));
+                }
+            }
+            finally
+            {
+                using (var rk = Win32Registry.CurrentUser.OpenSubKey(settings, true))
+                    foreach (string name in rk.GetValueNames().Where(n => n.StartsWith(prefix)))
+                        rk.DeleteValue(name);
             }
         }
 
