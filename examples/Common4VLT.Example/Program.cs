@@ -47,7 +47,7 @@ namespace Common4VLT.Example
             string target = "$/Projects/Template", err = null;
             bool ok = FileMaster.FileUploadedIntoAdmsFolder(cn, local, ref target, null, DateTime.MinValue, "first upload", FileClassification.None, false, ref err);
             var file = cn.WebServiceManager.DocumentService.FindLatestFilesByPaths(new[] { target + "/part.txt" })[0];
-            Console.WriteLine($"Upload {local} -> {target}: {ok} {err}; vault file {file.Name} version {file.VerNum}, {file.FileSize} bytes");
+            Console.WriteLine($"Upload {local} -> {target}: {(ok ? "ok" : err)}; vault file {file.Name} version {file.VerNum}, {file.FileSize} bytes");
 
             string copy = Path.Combine(dir, "download", "part.txt");
             FileMaster.DownloadFile(cn, file, copy);
@@ -61,7 +61,9 @@ namespace Common4VLT.Example
             var source = cn.WebServiceManager.DocumentService.GetFolderByPath("$/Projects/Template");
             var parent = cn.WebServiceManager.DocumentService.GetFolderByPath("$/Projects");
             ok = cloner.CopyFolder(source, parent, "P-100 - Hall", out err);
-            Console.WriteLine($"CopyFolder $/Projects/Template -> $/Projects/P-100 - Hall: {ok} {err}"); Console.WriteLine($"  $/Projects holds: {SubFolders(cn, "$/Projects")}; the clone holds: {SubFolders(cn, "$/Projects/P-100 - Hall")}");
+            Console.WriteLine($"CopyFolder $/Projects/Template -> $/Projects/P-100 - Hall: {(ok ? "ok" : err)}; $/Projects holds: {SubFolders(cn, "$/Projects")}");
+            if (ok)
+                Console.WriteLine($"  the clone holds: {SubFolders(cn, "$/Projects/P-100 - Hall")}");
 
             var job = new Ixsato.EVVETIA.Common4VLT.Job("Ixsato.Export", new JobParams(new FileIteration(cn, file)), "Export " + file.Name);
             JobMaster.CreateJob(cn.WebServiceManager.JobService, job);
