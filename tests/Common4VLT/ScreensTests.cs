@@ -17,6 +17,12 @@ using Xunit;
 
 namespace Tests.Common4VLT
 {
+    /// <summary>Mono's Windows Forms is not safe for forms of several threads at once: screens and the settings
+    /// they share run alone, after the other test classes.</summary>
+    [CollectionDefinition("Screens", DisableParallelization = true)]
+    public class ScreensCollection { }
+
+    [Collection("Screens")]
     public class ScreensTests
     {
         class Sel : ISelection { public long Id { get; set; } public string Label { get; set; } public SelectionTypeId TypeId { get; set; } }

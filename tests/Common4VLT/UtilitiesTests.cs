@@ -10,6 +10,7 @@ using Win32Registry = Microsoft.Win32.Registry;
 
 namespace Tests.Common4VLT
 {
+    [Collection("Screens")]
     public class UtilitiesTests
     {
         static string NewTempDir()
