@@ -8,4 +8,4 @@ for p in tests/Tests.csproj examples/*/*.csproj; do
 done
 export MONO_IOMAP=all
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/Tests.dll -noappdomain "$@"
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/Tests.dll -noappdomain -parallel none "$@"
