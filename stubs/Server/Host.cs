@@ -58,15 +58,7 @@ namespace VaultStub
         /// <summary>Adds version 1 of a file with the given bytes (and embedded properties) to a folder.</summary>
         public File AddFile(string folderPath, string name, byte[] content, Dictionary<string, object> embedded = null)
         {
-            var v = new FileVersion
-            {
-                File = new File { Id = NewId(), MasterId = NewId(), Name = name, FolderId = AddFolder(folderPath).Id, VerNum = 1, VerName = "1", CreateDate = DateTime.Now, ModDate = DateTime.Now, CkOutUserId = -1, FileSize = content.Length },
-                Content = content,
-                Embedded = embedded ?? new Dictionary<string, object>(),
-            };
-            Files.Add(v);
-            ApplyEmbedded(v);
-            return v.File;
+            return new WebServiceManager(this, -1).DocumentService.Add(AddFolder(folderPath).Id, name, null, DateTime.Now, null, null, FileClassification.None, false, content, embedded);
         }
 
         /// <summary>Adds a user-defined property definition for the given entity classes.</summary>
