@@ -48,7 +48,7 @@ namespace ErpCnn2g
         {
             this.Connection = vltCn;
             this.Cfg = new EcConfig(this);
-            this.Log = new Utilities.Log(Path.Combine(AppFolder, "ProgLog.txt"));
+            this.Log = new Utilities.Log(ProgLogFfn);
             this.DiBrowser = new EcCoreCommand();
             this.DatabaseSchema = new DatabaseSchema(this);
             this.CurrentLinkData = new EcCoreLinkData();
@@ -112,6 +112,14 @@ namespace ErpCnn2g
         private static string AppFolder
         {
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), EcAppName); }
+        }
+
+        /// <summary>
+        /// The program log file, in the connector's folder.
+        /// </summary>
+        internal static string ProgLogFfn
+        {
+            get { return Path.Combine(AppFolder, "ProgLog.txt"); }
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace ErpCnn2g.Utilities
         /// </summary>
         public static Log GetInstance()
         {
-            return mInstance ?? (mInstance = new Log(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), EcCore.EcAppName, "ProgLog.txt")));
+            return mInstance ?? (mInstance = new Log(EcCore.ProgLogFfn));
         }
 
         public string LogFfn { get; private set; }
