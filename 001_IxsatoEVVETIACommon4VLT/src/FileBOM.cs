@@ -137,14 +137,14 @@ namespace Ixsato.EVVETIA.Common4VLT
                             // Verarbeitung abhängig von Position, ggf. deepen
                             case BOMStructureEnum.kReferenceBOMStructure:
                                 itemExplanation = "Recurse:SumUp";
-                                // The child's top-level instance count (ParId 0) becomes the
-                                // multiplier for the referenced file's rows. First() on a missing
-                                // instance would throw here.
+                                // The child's top-level instance count (ParId 0), times this file's
+                                // own multiplier, becomes the multiplier for the referenced file's
+                                // rows. First() on a missing instance would throw here.
                                 var itemQty = fileBOM.InstArray.FirstOrDefault(i => i.CldId == cldBOMComp_InParentsBOM.Id && i.ParId == 0).Quant;
                                 // Recursion follows XRefId into the referenced file. The cache
                                 // avoids fetching a file twice, but it does not stop a file that
                                 // refers back to itself.
-                                FileBOMRow[] recursiveFBRows = GetFileBOMRows(cldBOMComp_InParentsBOM.XRefId, itemQty).ToArray();
+                                FileBOMRow[] recursiveFBRows = GetFileBOMRows(cldBOMComp_InParentsBOM.XRefId, itemQty * cldQtyMultiplicator).ToArray();
                                 SumUpToExisting(res, recursiveFBRows);
                                 break;
                             default:

@@ -46,6 +46,23 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void NestedReferenceSubassembliesMultiplyThroughEveryLevel()
+        {
+            var v = new TestVault();
+            File asm = v.Server.AddFile("$/A", "asm2.iam", new byte[0]), sub1 = v.Server.AddFile("$/A", "sub1.iam", new byte[0]), sub2 = v.Server.AddFile("$/A", "sub2.iam", new byte[0]);
+            File nut = v.Server.AddFile("$/P", "nut.ipt", new byte[0]);
+            v.Server.Version(asm.Id).Bom = Bom(new[] { Comp(0, asm, BOMStructureEnum.kUnknownBOMStructure), Comp(1, sub1, BOMStructureEnum.kUnknownBOMStructure) }, new[] { Inst(0, 1, 3) }, Occ(1, "1", 1));
+            v.Server.Version(sub1.Id).Bom = Bom(new[] { Comp(0, sub1, BOMStructureEnum.kReferenceBOMStructure), Comp(1, sub2, BOMStructureEnum.kUnknownBOMStructure) }, new[] { Inst(0, 1, 2) }, Occ(1, "1", 1));
+            v.Server.Version(sub2.Id).Bom = Bom(new[] { Comp(0, sub2, BOMStructureEnum.kReferenceBOMStructure), Comp(1, nut, BOMStructureEnum.kNormalBOMStructure) }, new[] { Inst(0, 1, 1) }, Occ(1, "1", 1));
+
+            var row = new FileBOMRetriever(v.Cn).GetFileBOMRows(asm.Id).Single();
+
+            // 1 nut in each of 2 sub2 in each of 3 sub1
+            Assert.Equal(nut.Id, row.FileId);
+            Assert.Equal(new[] { 6.0, 6.0 }, new[] { row.Quant, row.TotalQty });
+        }
+
+        [Fact]
         public void ChildDataCountsThroughPhantomLayersOnly()
         {
             var v = new TestVault();
