@@ -101,6 +101,19 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void NumberEditorKeepsTheTypedNumber()
+        {
+            v.Server.AddPropDef("Weight", DataType.Numeric, "FILE");
+            var control = NewConditionControl();
+            using (Host(control))
+            {
+                Build(control, "Weight", "GreaterThan", c => c.Text = "250");
+                Build(control, "Weight", "GreaterThan", c => c.Text = "12.5");
+            }
+            Assert.Equal(new[] { "250", "12.5" }, ((ConditionRulesConfig)control.GetValues()).ConditionRules.Select(r => r.Value));
+        }
+
+        [Fact]
         public void RuleFindsItsPropertyByIdAfterRename()
         {
             var title = v.Server.AddPropDef("Title", DataType.String, "FILE");

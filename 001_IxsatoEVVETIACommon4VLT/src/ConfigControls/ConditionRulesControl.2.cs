@@ -253,12 +253,15 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
                         control = textBoxStringValue;
                         break;
                     case PropertyDefinition.PropertyDataType.Numeric:
-                        // With the default Minimum of 0, Maximum of 100 and no decimal places, the
-                        // stored text is a whole number from 0 to 100.
+                        // Any number can be entered; the decimal places follow the entered value, so
+                        // the stored text is the number as typed (250, 12.5).
                         NumericUpDown numericUpDownNumberValue = new NumericUpDown()
                         {
-                            Dock = DockStyle.Fill
+                            Dock    = DockStyle.Fill,
+                            Minimum = decimal.MinValue,
+                            Maximum = decimal.MaxValue
                         };
+                        numericUpDownNumberValue.ValueChanged += (s, e) => numericUpDownNumberValue.DecimalPlaces = (decimal.GetBits(numericUpDownNumberValue.Value)[3] >> 16) & 0xFF;
                         control = numericUpDownNumberValue;
                         break;
                     case PropertyDefinition.PropertyDataType.DateTime:
