@@ -17,12 +17,10 @@ namespace Ixsato.EVVETIA.Common4VLT
         {
             if (resultList.ContainsKey(key))
             {
-                // Add only unique message.
-                string newMsg = msg + delimiter;
-                // A message is skipped when the stored text already holds it followed by the
-                // delimiter. For example, with "A; B" stored and msg "A", "A; " is found and
-                // nothing is appended.
-                if (!resultList[key].Contains(newMsg))
+                // Add only unique message: whole messages are compared, each bounded by the
+                // delimiter. For example, with "not A; B" stored, "B" is skipped and "A" is added.
+                string newMsg = delimiter + msg + delimiter;
+                if (!(delimiter + resultList[key] + delimiter).Contains(newMsg))
                 {
                     resultList[key] += (delimiter + msg);
                 }

@@ -19,6 +19,15 @@ namespace Tests.Common4VLT
             Restrictions.AddToResultList(ref list, new Dictionary<string, string> { { "A", "first" }, { "B", "other" } });
             Assert.Equal("first; second", list["A"]);
             Assert.Equal("other", list["B"]);
+
+            // whole messages are compared: the last or only one repeated is skipped, a tail of another is added
+            Restrictions.AddToResultList(ref list, "A", "second");
+            Restrictions.AddToResultList(ref list, "B", "other");
+            Restrictions.AddToResultList(ref list, "C", "not released; checked out");
+            Restrictions.AddToResultList(ref list, "C", "released");
+            Assert.Equal("first; second", list["A"]);
+            Assert.Equal("other", list["B"]);
+            Assert.Equal("not released; checked out; released", list["C"]);
         }
 
         [Fact]
