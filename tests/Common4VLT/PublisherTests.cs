@@ -49,6 +49,15 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void ReporterReportsEachJobsOwnFiles()
+        {
+            // one reporter, the same published file of version 1, then of version 2
+            var reporter = new PendingReporter(new TestVault().Cn);
+            Assert.Null(reporter.ReportJob(PublishJob("Data Source=localhost", false, @"C:\out\bracket.pdf", "101")));
+            Assert.Null(reporter.ReportJob(PublishJob("Data Source=localhost", false, @"C:\out\bracket.pdf", "102")));
+        }
+
+        [Fact]
         public void ReportRefusesInconsistentParameters()
         {
             var v = new TestVault();

@@ -295,9 +295,10 @@ namespace Ixsato.EVVETIA.Common4VLT.VaultPublisher {
 			string methodStep = "init";
 
 			try {
-        // Reset first so a parsing failure can never leave pending publication enabled from an
-        // earlier call.
+        // Reset first so a parsing failure can never leave pending publication enabled, nor the
+        // published files of an earlier call.
         PendingPublicationEnabled = false;
+        PublishedFfn_FileIterId.Clear();
 
         methodStep = "GetJobParmNamesEC";
         Dictionary<JobParmNamesEC, string> jobParms = new Dictionary<JobParmNamesEC, string>();
