@@ -1,6 +1,7 @@
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using System;
+using System.Security;
 using System.Text;
 using System.Web;
 
@@ -163,8 +164,8 @@ namespace Ixsato.EVVETIA.Common4VLT
         }
 
         /// <summary>
-        /// Returns an empty string when the object type is blank; values are inserted into the XML
-        /// without escaping, so names containing '&lt;' or '&amp;' produce invalid XML.
+        /// Returns an empty string when the object type is blank; values are escaped for XML, so
+        /// names containing '&lt;' or '&amp;' read back as they are.
         /// </summary>
         public static string GetAcrContents(string vltServer, string vaultName, string objectType, string objectID)
         {
@@ -174,11 +175,11 @@ namespace Ixsato.EVVETIA.Common4VLT
             {
                 StringBuilder sb = new StringBuilder($"<?xml version=\"1.0\" encoding=\"utf-8\"?>" + Environment.NewLine);
                 sb.AppendFormat($"<ADM xmlns=\"http://schemas.autodesk.com/msd/plm/ExplorerAutomation/2004-11-01\">" + Environment.NewLine);
-                sb.AppendFormat("<Server>{0}</Server>" + Environment.NewLine, vltServer);
-                sb.AppendFormat("<Vault>{0}</Vault>" + Environment.NewLine, vaultName);
+                sb.AppendFormat("<Server>{0}</Server>" + Environment.NewLine, SecurityElement.Escape(vltServer));
+                sb.AppendFormat("<Vault>{0}</Vault>" + Environment.NewLine, SecurityElement.Escape(vaultName));
                 sb.AppendFormat($"  <Operations>" + Environment.NewLine);
-                sb.AppendFormat("    <Operation ObjectType=\"{0}\">" + Environment.NewLine, objectType);
-                sb.AppendFormat("      <ObjectID>{0}</ObjectID>" + Environment.NewLine, objectID);
+                sb.AppendFormat("    <Operation ObjectType=\"{0}\">" + Environment.NewLine, SecurityElement.Escape(objectType));
+                sb.AppendFormat("      <ObjectID>{0}</ObjectID>" + Environment.NewLine, SecurityElement.Escape(objectID));
                 sb.AppendFormat($"      <Command>Select</Command>" + Environment.NewLine);
                 sb.AppendFormat($"    </Operation>" + Environment.NewLine);
                 sb.AppendFormat($"  </Operations>" + Environment.NewLine);

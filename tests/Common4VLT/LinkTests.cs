@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Xml.Linq;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Ixsato.EVVETIA.Common4VLT;
@@ -18,7 +20,8 @@ namespace Tests.Common4VLT
             Assert.Equal("$/Designs/A B/a&b.ipt", link.VeLinkObjectID);
             Assert.Equal("http://localhost/AutodeskTC/Vault/explore/file/" + file.MasterId, link.TcLinkMaster);
             Assert.Equal("http://localhost/AutodeskDM/Services/EntityDataCommandRequest.aspx?Vault=Vault&ObjectId=%24%2fDesigns%2fA+B%2fa%26b.ipt&ObjectType=File&Command=Select", link.VeLinkAsHttp);
-            Assert.Contains("<ObjectID>$/Designs/A B/a&b.ipt</ObjectID>", link.VeLinkAcrContents);
+            var acr = XDocument.Parse(link.VeLinkAcrContents);
+            Assert.Equal("$/Designs/A B/a&b.ipt", acr.Descendants().Single(e => e.Name.LocalName == "ObjectID").Value);
         }
 
         [Fact]
