@@ -140,8 +140,8 @@ namespace ErpCnn2g
 
         /// <summary>
         /// Runs one of the DI-Browser queries (see SqlQueries): the newest rows of its table, at most
-        /// the configured row limit, in the column order of the table's type. The rows go to Data, the
-        /// row count or the error to StatusMessage.
+        /// the configured row limit, in the column order of the table's type. The rows go to Data (none
+        /// when the query fails), the row count or the error to StatusMessage.
         /// </summary>
         public void Sql(string queryName)
         {
@@ -154,9 +154,9 @@ namespace ErpCnn2g
                 string columns = (tt == null || tt.DataFields.Count == 0) ? "*" : string.Join(", ", tt.DataFields.Select(f => "[" + f.Name + "]"));
 
                 var data = new DataTable(tableType.ToString());
+                this.Data = data;
                 SqlRun($"SELECT TOP (@maxRecords) {columns} FROM [{tableType}] ORDER BY [id] DESC", data,
                     new SqlParameter("@maxRecords", this.Cfg.DI_Browse_LimitToMaxRecordsVal));
-                this.Data = data;
                 this.StatusMessage = $"{tableType}: {data.Rows.Count} rows";
             }
             catch (Exception ex)

@@ -45,6 +45,10 @@ namespace ErpCnn2g.DataInterfaceBrowser
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.SplitContainer splitCnt;
         private System.Windows.Forms.PictureBox picThumb;
+        private System.Windows.Forms.DataGridView lookupENTITY;
+        private System.Windows.Forms.DataGridView lookupASSOC;
+        private System.Windows.Forms.DataGridView lookupLINK;
+        private System.Windows.Forms.DataGridView lookupLOG;
         private System.Windows.Forms.TabControl tabCntrlDetails;
         private System.Windows.Forms.TabPage tabPageASSOC;
         private System.Windows.Forms.TabPage tabPageLINK;
@@ -126,6 +130,8 @@ namespace ErpCnn2g.DataInterfaceBrowser
             // Closing re-enables the browser entry in EcCore, so the caller can open the form
             // again.
             this.Ec.DiBrowser.Enabled = true;
+            // Disposing the closed form clears the entity grid's selection; that must not query again.
+            this.lookupENTITY.SelectionChanged -= this._ENTITY_SelectionChanged;
         }
 
         private void _ENTITY_SelectionChanged(object sender, EventArgs e)
@@ -165,6 +171,10 @@ namespace ErpCnn2g.DataInterfaceBrowser
             string tableName = null;
 
             Ec.Sql("RefreshGridENTITY");
+            // New rows must not start the selection handler, which refreshes this grid again.
+            this.lookupENTITY.SelectionChanged -= this._ENTITY_SelectionChanged;
+            this.lookupENTITY.DataSource = Ec.Data;
+            this.lookupENTITY.SelectionChanged += this._ENTITY_SelectionChanged;
             this.statusLabel.Text = Ec.StatusMessage;
 
             var ec = this.Ec;
@@ -188,6 +198,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
         private void RefreshGridASSOC()
         {
             Ec.Sql("RefreshGridASSOC");
+            this.lookupASSOC.DataSource = Ec.Data;
             this.statusLabel.Text = Ec.StatusMessage;
 
             var ec = this.Ec;
@@ -201,6 +212,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
         private void RefreshGridLINK()
         {
             Ec.Sql("RefreshGridLINK");
+            this.lookupLINK.DataSource = Ec.Data;
             this.statusLabel.Text = Ec.StatusMessage;
 
             var ec = this.Ec;
@@ -212,6 +224,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
         private void RefreshGridLOG()
         {
             Ec.Sql("RefreshGridLOG");
+            this.lookupLOG.DataSource = Ec.Data;
             this.statusLabel.Text = Ec.StatusMessage;
 
             var ec = this.Ec;
@@ -353,6 +366,10 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.components = new System.ComponentModel.Container();
             this.splitCnt = new System.Windows.Forms.SplitContainer();
             this.picThumb = new System.Windows.Forms.PictureBox();
+            this.lookupENTITY = new System.Windows.Forms.DataGridView();
+            this.lookupASSOC = new System.Windows.Forms.DataGridView();
+            this.lookupLINK = new System.Windows.Forms.DataGridView();
+            this.lookupLOG = new System.Windows.Forms.DataGridView();
             this.tabCntrlDetails = new System.Windows.Forms.TabControl();
             this.tabPageASSOC = new System.Windows.Forms.TabPage();
             this.tabPageLINK = new System.Windows.Forms.TabPage();
@@ -378,6 +395,10 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.splitCnt.Panel2.SuspendLayout();
             this.splitCnt.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picThumb)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupENTITY)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupASSOC)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupLINK)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupLOG)).BeginInit();
             this.tabCntrlDetails.SuspendLayout();
             this.statusStrip.SuspendLayout();
             this.menuStrip.SuspendLayout();
@@ -394,6 +415,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             // 
             // splitCnt.Panel1
             // 
+            this.splitCnt.Panel1.Controls.Add(this.lookupENTITY);
             this.splitCnt.Panel1.Controls.Add(this.picThumb);
             // 
             // splitCnt.Panel2
@@ -405,13 +427,25 @@ namespace ErpCnn2g.DataInterfaceBrowser
             // 
             // picThumb
             // 
-            this.picThumb.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.picThumb.Location = new System.Drawing.Point(0, 0);
+            this.picThumb.Dock = System.Windows.Forms.DockStyle.Right;
+            this.picThumb.Location = new System.Drawing.Point(900, 0);
             this.picThumb.Name = "picThumb";
-            this.picThumb.Size = new System.Drawing.Size(1200, 300);
+            this.picThumb.Size = new System.Drawing.Size(300, 300);
             this.picThumb.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.picThumb.TabIndex = 0;
             this.picThumb.TabStop = false;
+            // 
+            // lookupENTITY
+            // 
+            this.lookupENTITY.AllowUserToAddRows = false;
+            this.lookupENTITY.AllowUserToDeleteRows = false;
+            this.lookupENTITY.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lookupENTITY.Name = "lookupENTITY";
+            this.lookupENTITY.ReadOnly = true;
+            this.lookupENTITY.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.lookupENTITY.TabIndex = 1;
+            this.lookupENTITY.SelectionChanged += new System.EventHandler(this._ENTITY_SelectionChanged);
+            this.lookupENTITY.DataSourceChanged += new System.EventHandler(this._ENTITY_DataSourceChanged);
             // 
             // tabCntrlDetails
             // 
@@ -427,6 +461,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             // 
             // tabPageASSOC
             // 
+            this.tabPageASSOC.Controls.Add(this.lookupASSOC);
             this.tabPageASSOC.Location = new System.Drawing.Point(4, 22);
             this.tabPageASSOC.Name = "tabPageASSOC";
             this.tabPageASSOC.Padding = new System.Windows.Forms.Padding(3);
@@ -435,8 +470,20 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.tabPageASSOC.Text = "ASSOC";
             this.tabPageASSOC.UseVisualStyleBackColor = true;
             // 
+            // lookupASSOC
+            // 
+            this.lookupASSOC.AllowUserToAddRows = false;
+            this.lookupASSOC.AllowUserToDeleteRows = false;
+            this.lookupASSOC.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lookupASSOC.Name = "lookupASSOC";
+            this.lookupASSOC.ReadOnly = true;
+            this.lookupASSOC.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.lookupASSOC.TabIndex = 0;
+            this.lookupASSOC.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.lookupASSOC_OnDataRowDoubleClick);
+            // 
             // tabPageLINK
             // 
+            this.tabPageLINK.Controls.Add(this.lookupLINK);
             this.tabPageLINK.Location = new System.Drawing.Point(4, 22);
             this.tabPageLINK.Name = "tabPageLINK";
             this.tabPageLINK.Padding = new System.Windows.Forms.Padding(3);
@@ -445,8 +492,20 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.tabPageLINK.Text = "LINK";
             this.tabPageLINK.UseVisualStyleBackColor = true;
             // 
+            // lookupLINK
+            // 
+            this.lookupLINK.AllowUserToAddRows = false;
+            this.lookupLINK.AllowUserToDeleteRows = false;
+            this.lookupLINK.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lookupLINK.Name = "lookupLINK";
+            this.lookupLINK.ReadOnly = true;
+            this.lookupLINK.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.lookupLINK.TabIndex = 0;
+            this.lookupLINK.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.lookupLINK_OnDataRowDoubleClick);
+            // 
             // tabPageLOG
             // 
+            this.tabPageLOG.Controls.Add(this.lookupLOG);
             this.tabPageLOG.Location = new System.Drawing.Point(4, 22);
             this.tabPageLOG.Name = "tabPageLOG";
             this.tabPageLOG.Padding = new System.Windows.Forms.Padding(3);
@@ -454,6 +513,17 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.tabPageLOG.TabIndex = 2;
             this.tabPageLOG.Text = "LOG";
             this.tabPageLOG.UseVisualStyleBackColor = true;
+            // 
+            // lookupLOG
+            // 
+            this.lookupLOG.AllowUserToAddRows = false;
+            this.lookupLOG.AllowUserToDeleteRows = false;
+            this.lookupLOG.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lookupLOG.Name = "lookupLOG";
+            this.lookupLOG.ReadOnly = true;
+            this.lookupLOG.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.lookupLOG.TabIndex = 0;
+            this.lookupLOG.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.lookupLOG_OnDataRowDoubleClick);
             // 
             // statusStrip
             // 
@@ -587,6 +657,10 @@ namespace ErpCnn2g.DataInterfaceBrowser
             ((System.ComponentModel.ISupportInitialize)(this.splitCnt)).EndInit();
             this.splitCnt.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picThumb)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupENTITY)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupASSOC)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupLINK)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookupLOG)).EndInit();
             this.tabCntrlDetails.ResumeLayout(false);
             this.statusStrip.ResumeLayout(false);
             this.statusStrip.PerformLayout();
