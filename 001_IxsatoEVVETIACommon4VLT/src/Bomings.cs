@@ -55,7 +55,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                     if (compBOMInst.ParId == 0)
                     {
                         singleInstQty += GetOverdeQty(compBOMInst);
-                        break;
+                        continue;
                     }
                     var parXRefId = bom.CompArray.Single(c => c.Id == compBOMInst.ParId).XRefId;
                     long phantomBOMCompId = compBOMInst.ParId;

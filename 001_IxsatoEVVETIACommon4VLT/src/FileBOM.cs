@@ -189,13 +189,13 @@ namespace Ixsato.EVVETIA.Common4VLT
             {
                 foreach (var iterBOMInst in bom.InstArray.Where(i => i.CldId == bc.Id))
                 {
-                    quant += iterBOMInst.Quant;
+                    int instQuant = iterBOMInst.Quant;
                     var hasOverCompQty = iterBOMInst.QuantOverde > -1;
                     double baseQty = bomComp == null ? 1 : bomComp.BaseQty;
-                    // A non-negative QuantOverde replaces the computed total; otherwise the total
-                    // is the summed instance count times the component's base quantity, e.g. 3
+                    // A non-negative QuantOverde replaces the instance's computed total; otherwise
+                    // the total is the instance count times the component's base quantity, e.g. 3
                     // instances with base 2.5 give 7.5.
-                    totalQty = hasOverCompQty ? iterBOMInst.QuantOverde : quant * baseQty;
+                    double instTotalQty = hasOverCompQty ? iterBOMInst.QuantOverde : instQuant * baseQty;
                     // An instance that resolves to phantom zeroes both quantity and total and
                     // stops counting the rest of that component's instances.
                     if (GetCompBOMStruct(bom, iterBOMInst) == BOMStructureEnum.kPhantomBOMStructure)
@@ -204,30 +204,31 @@ namespace Ixsato.EVVETIA.Common4VLT
                         totalQty = 0;
                         break;
                     }
-                    if (iterBOMInst.ParId == 0)   // no parent = top-level component
-                        break;
 
                     var iBOMInst = iterBOMInst;
                     var iBOMComp = bom.CompArray.FirstOrDefault(c => c.Id == iBOMInst.ParId);
-                    // Walks up through reference parents and multiplies the quantity by each
-                    // parent's count, e.g. 2 parts in a reference assembly used 3 times give 6.
-                    // The first override found on the way replaces the total; after that the total
-                    // is only scaled.
-                    while (GetCompBOMStruct(iBOMComp) == BOMStructureEnum.kReferenceBOMStructure)
+                    // Walks up through reference parents and multiplies the instance's quantity by
+                    // each parent's count, e.g. 2 parts in a reference assembly used 3 times give
+                    // 6. The first override found on the way replaces the total; after that the
+                    // total is only scaled. A top-level instance (no parent) is not walked.
+                    while (iBOMInst.ParId != 0 && GetCompBOMStruct(iBOMComp) == BOMStructureEnum.kReferenceBOMStructure)
                     {
                         iBOMInst = bom.InstArray.FirstOrDefault(i => i.CldId == iBOMInst.ParId);
                         iBOMComp = bom.CompArray.FirstOrDefault(c => c.Id == iBOMInst.ParId);
-                        quant *= iBOMInst.Quant;
+                        instQuant *= iBOMInst.Quant;
                         if (!hasOverCompQty && iBOMInst.QuantOverde > -1)
                         {
-                            totalQty = iBOMInst.QuantOverde;
+                            instTotalQty = iBOMInst.QuantOverde;
                             hasOverCompQty = true;
                         }
                         else
                         {
-                            totalQty = totalQty * iBOMInst.Quant;
+                            instTotalQty = instTotalQty * iBOMInst.Quant;
                         }
                     }
+                    // Each instance adds its own walked quantity and total to the component's sums.
+                    quant += instQuant;
+                    totalQty += instTotalQty;
                 }
             }
             return quant;

@@ -63,6 +63,42 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void InstancesAfterATopLevelInstanceAreCounted()
+        {
+            var v = new TestVault();
+            File asm = v.Server.AddFile("$/A", "asm.iam", new byte[0]), sub = v.Server.AddFile("$/A", "sub.iam", new byte[0]), ph = v.Server.AddFile("$/A", "ph.iam", new byte[0]);
+            File bolt = v.Server.AddFile("$/P", "bolt.ipt", new byte[0]);
+            v.Server.Version(ph.Id).Bom = Bom(new[] { Comp(0, ph, BOMStructureEnum.kPhantomBOMStructure) }, new BOMInst[0]);
+            // 1 bolt directly, then 2 bolts in each of 3 sub (reference) or 3 ph (phantom)
+            v.Server.Version(asm.Id).Bom = Bom(new[] { Comp(0, asm, BOMStructureEnum.kUnknownBOMStructure), Comp(1, bolt, BOMStructureEnum.kNormalBOMStructure), Comp(2, sub, BOMStructureEnum.kReferenceBOMStructure) },
+                new[] { Inst(0, 1, 1), Inst(0, 2, 3), Inst(2, 1, 2) }, Occ(1, "1", 1));
+            var bom = Bom(new[] { Comp(0, asm, BOMStructureEnum.kNormalBOMStructure), Comp(1, ph, BOMStructureEnum.kUnknownBOMStructure), Comp(2, bolt, BOMStructureEnum.kNormalBOMStructure) },
+                new[] { Inst(0, 1, 3), Inst(0, 2, 1), Inst(1, 2, 2) });
+            string pos, uom;
+            double qty;
+
+            var row = new FileBOMRetriever(v.Cn).GetFileBOMRows(asm.Id).Single();
+            Bomings.GetFileBomChildData(v.Cn.WebServiceManager.DocumentService, bom, Occ(2, "1", 1), true, out pos, out qty, out uom);
+
+            Assert.Equal(new[] { 7.0, 7.0, 7.0 }, new[] { row.Quant, row.TotalQty, qty });
+        }
+
+        [Fact]
+        public void PartUnderSeveralReferenceParentsCountsEachParentOnce()
+        {
+            var v = new TestVault();
+            File asm = v.Server.AddFile("$/A", "asm.iam", new byte[0]), sub1 = v.Server.AddFile("$/A", "sub1.iam", new byte[0]), sub2 = v.Server.AddFile("$/A", "sub2.iam", new byte[0]);
+            File bolt = v.Server.AddFile("$/P", "bolt.ipt", new byte[0]);
+            v.Server.Version(asm.Id).Bom = Bom(new[] { Comp(0, asm, BOMStructureEnum.kUnknownBOMStructure), Comp(1, bolt, BOMStructureEnum.kNormalBOMStructure, 0.5), Comp(2, sub1, BOMStructureEnum.kReferenceBOMStructure), Comp(3, sub2, BOMStructureEnum.kReferenceBOMStructure) },
+                new[] { Inst(0, 2, 3), Inst(0, 3, 2), Inst(2, 1, 2), Inst(3, 1, 1) }, Occ(1, "1", 1));
+
+            var row = new FileBOMRetriever(v.Cn).GetFileBOMRows(asm.Id).Single();
+
+            // 2 bolts in each of 3 sub1 and 1 bolt in each of 2 sub2, base quantity 0.5
+            Assert.Equal(new[] { 8.0, 4.0 }, new[] { row.Quant, row.TotalQty });
+        }
+
+        [Fact]
         public void ChildDataCountsThroughPhantomLayersOnly()
         {
             var v = new TestVault();
