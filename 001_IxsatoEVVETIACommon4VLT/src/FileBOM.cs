@@ -47,13 +47,13 @@ namespace Ixsato.EVVETIA.Common4VLT
         private BOMComp GetBOMCompAsTopBOMComp(BOMComp bomCompInParentsBOM)
         {
             BOMComp res = bomCompInParentsBOM;
-            // Only file references with a valid id are resolved. Otherwise the component is
-            // returned as given.
+            // Only file references with a valid id are resolved, to the component with a matching
+            // UniqueId in the referenced file's BOM. Otherwise the component is returned as given.
             if (bomCompInParentsBOM.XRefTyp == XRefTypeEnum.kXRefTypeFile && bomCompInParentsBOM.XRefId > -1)
             {
                 var refFileBOM = GetFileBOMByFileId(bomCompInParentsBOM.XRefId);
                 if (refFileBOM != null)
-                    res = refFileBOM.CompArray.FirstOrDefault(c => bomCompInParentsBOM.UniqueId.Contains(c.UniqueId));
+                    res = refFileBOM.CompArray.FirstOrDefault(c => bomCompInParentsBOM.UniqueId.Contains(c.UniqueId)) ?? bomCompInParentsBOM;
             }
             return res;
         }

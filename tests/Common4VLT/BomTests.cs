@@ -99,6 +99,20 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void ComponentMissingInTheReferencedFileBomKeepsTheParentsCopy()
+        {
+            var v = new TestVault();
+            File asm = v.Server.AddFile("$/A", "asm.iam", new byte[0]), bolt = v.Server.AddFile("$/P", "bolt.ipt", new byte[0]), plate = v.Server.AddFile("$/P", "plate.ipt", new byte[0]);
+            v.Server.Version(asm.Id).Bom = Bom(new[] { Comp(0, asm, BOMStructureEnum.kUnknownBOMStructure), Comp(1, bolt, BOMStructureEnum.kNormalBOMStructure) }, new[] { Inst(0, 1, 2) }, Occ(1, "1", 1));
+            v.Server.Version(bolt.Id).Bom = Bom(new[] { Comp(0, plate, BOMStructureEnum.kNormalBOMStructure) }, new BOMInst[0]);
+
+            var row = new FileBOMRetriever(v.Cn).GetFileBOMRows(asm.Id).Single();
+
+            Assert.Equal("bolt.ipt", row.BOMComp.UniqueId);
+            Assert.Equal(new[] { 2.0, 2.0 }, new[] { row.Quant, row.TotalQty });
+        }
+
+        [Fact]
         public void ChildDataCountsThroughPhantomLayersOnly()
         {
             var v = new TestVault();
