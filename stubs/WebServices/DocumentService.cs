@@ -275,7 +275,7 @@ namespace Autodesk.Connectivity.WebServices
             {
                 var list = new List<FileAssoc>();
                 CollectChildren(id, childType, childRecurse, list);
-                return new FileAssocArray { FileAssocs = list.ToArray() };
+                return new FileAssocArray { FileAssocs = list.Count == 0 ? null : list.ToArray() };
             }).ToArray();
         }
 
