@@ -611,7 +611,8 @@ namespace Ixsato.EVVETIA.Common4VLT
                 , false
                 , true);
 
-            if (assocFiles != null)
+            // A file without dependencies gets no association list, and nothing is added.
+            if (assocFiles != null && assocFiles.FirstOrDefault().FileAssocs != null)
             {
                 // Only one id was requested, so the first array holds all its associations.
                 foreach (FileAssoc fileAssoc in assocFiles.FirstOrDefault().FileAssocs)

@@ -211,6 +211,18 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void ModelDependenciesOfAFileWithoutDependenciesAreEmpty()
+        {
+            var v = new TestVault();
+            File part = v.Server.AddFile("$/M", "alone.ipt", new byte[0]);
+
+            var models = new List<File>();
+            FileMaster.GetModelsFileIsDependentOn(v.Cn.WebServiceManager.DocumentService, part.Id, false, ref models);
+
+            Assert.Empty(models);
+        }
+
+        [Fact]
         public void UpdatePropertiesWritesFileAndVaultPropertiesByMappingDirection()
         {
             var v = new TestVault();
