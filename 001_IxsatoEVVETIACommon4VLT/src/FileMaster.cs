@@ -511,14 +511,15 @@ namespace Ixsato.EVVETIA.Common4VLT
                 if (bCreateNew)
                 {
                     sStage = "upload file (Add)";
-                    // The stream is opened read-only and disposed right after AddFile.
-                    Stream mStreamToAdd = System.IO.File.Open(sourceFullFileName, FileMode.Open, FileAccess.Read);
-
-                    //tohle nemusi projit kvuli robuststnimu kontroly ktere neumi vsechny filetypy
-                    Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.FileIteration newFile = vltCn.FileManager.AddFile(
-                        folder, vaultFileName, vaultComment, lastWrite, null, null
-                        , mFileType, false, mStreamToAdd);
-                    mStreamToAdd.Dispose();
+                    // The stream is opened read-only and disposed right after AddFile, also when
+                    // AddFile fails.
+                    using (Stream mStreamToAdd = System.IO.File.Open(sourceFullFileName, FileMode.Open, FileAccess.Read))
+                    {
+                        //tohle nemusi projit kvuli robuststnimu kontroly ktere neumi vsechny filetypy
+                        Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.FileIteration newFile = vltCn.FileManager.AddFile(
+                            folder, vaultFileName, vaultComment, lastWrite, null, null
+                            , mFileType, false, mStreamToAdd);
+                    }
 
                     result = true;
                 }
