@@ -111,10 +111,13 @@ namespace Ixsato.EVVETIA.Common4VLT
             try
             {
                 long fileId = bom.CompArray.Single(c => c.Id == bomCompId).XRefId;
-                isPhantom = (docSvc.GetBOMByFileId(fileId).CompArray[0].BOMStruct == BOMStructureEnum.kPhantomBOMStructure);
+                // A file without BOM counts as not phantom; a failed server call is thrown
+                // instead.
+                isPhantom = (GetCompBomStructure(docSvc, fileId) == BOMStructureEnum.kPhantomBOMStructure);
             }
-            catch
+            catch (Exception ex)
             {
+                throw new Exception($"{nameof(IsPhantomComponent)}: {ex.Message}", ex);
             }
 
             return isPhantom;
@@ -126,10 +129,13 @@ namespace Ixsato.EVVETIA.Common4VLT
             try
             {
                 long fileId = bom.CompArray.Single(c => c.Id == bomCompId).XRefId;
-                isPhantom = (docSvc.GetBOMByFileId(fileId).CompArray[0].BOMStruct == BOMStructureEnum.kReferenceBOMStructure);
+                // A file without BOM counts as not reference; a failed server call is thrown
+                // instead.
+                isPhantom = (GetCompBomStructure(docSvc, fileId) == BOMStructureEnum.kReferenceBOMStructure);
             }
-            catch
+            catch (Exception ex)
             {
+                throw new Exception($"{nameof(IsReferenceComponent)}: {ex.Message}", ex);
             }
 
             return isPhantom;
