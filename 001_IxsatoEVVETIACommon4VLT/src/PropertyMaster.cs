@@ -35,8 +35,10 @@ namespace Ixsato.EVVETIA.Common4VLT
                     // The first 12 bytes are skipped before reading the metafile; if that read
                     // fails, the whole array is tried again as an ordinary image from offset 0.
                     memoryStream.Seek(12, System.IO.SeekOrigin.Begin);
-                    System.Drawing.Imaging.Metafile meta = new System.Drawing.Imaging.Metafile(memoryStream);
-                    returnImage = meta.GetThumbnailImage(width, height, new System.Drawing.Image.GetThumbnailImageAbort(GetThumbnailImageAbort), IntPtr.Zero);
+                    using (System.Drawing.Imaging.Metafile meta = new System.Drawing.Imaging.Metafile(memoryStream))
+                    {
+                        returnImage = meta.GetThumbnailImage(width, height, new System.Drawing.Image.GetThumbnailImageAbort(GetThumbnailImageAbort), IntPtr.Zero);
+                    }
                 }
                 catch
                 {
@@ -49,7 +51,10 @@ namespace Ixsato.EVVETIA.Common4VLT
                     try
                     {
                         memoryStream.Seek(0, System.IO.SeekOrigin.Begin);
-                        returnImage = System.Drawing.Image.FromStream(memoryStream, true).GetThumbnailImage(width, height, new System.Drawing.Image.GetThumbnailImageAbort(GetThumbnailImageAbort), IntPtr.Zero);
+                        using (System.Drawing.Image image = System.Drawing.Image.FromStream(memoryStream, true))
+                        {
+                            returnImage = image.GetThumbnailImage(width, height, new System.Drawing.Image.GetThumbnailImageAbort(GetThumbnailImageAbort), IntPtr.Zero);
+                        }
                     }
                     catch
                     {
