@@ -289,9 +289,12 @@ namespace Ixsato.EVVETIA.Common4VLT
                 //And add into retVal the entity iterId
                 if (!retVal.ContainsKey(iterId))
                 {
-                    // A repeated entity id reuses the same entry, and then the Add below throws on
-                    // the repeated definition.
                     retVal.Add(iterId, new Dictionary<PropertyDefinition, object>());
+                }
+                else
+                {
+                    // A repeated entity id already has all its values from its first occurrence.
+                    continue;
                 }
                 //... and set default values for individual property definition
                 for (int i=0;i<propDefs.Length;i++)
@@ -467,6 +470,11 @@ namespace Ixsato.EVVETIA.Common4VLT
                     if (!returnDict.ContainsKey(iterId))
                     {
                         returnDict.Add(iterId, new Dictionary<long, object>());
+                    }
+                    else
+                    {
+                        // A repeated entity id already has all its values from its first occurrence.
+                        continue;
                     }
                     tmpLocation = "InitEntPropVals";
                     //define default values for each property
