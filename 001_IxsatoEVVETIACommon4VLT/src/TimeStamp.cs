@@ -361,10 +361,10 @@ namespace Ixsato.EVVETIA.Common4VLT
             {
                 case EvaluateTimeStampMode.PeriodInMinutes:
                     DateTime lastAction = GetTimeStamp();
-                    todayLimit = lastAction.AddMinutes(timeLimit);
+                    todayLimit = LatestDuePoint(lastAction, TimeSpan.FromMinutes(timeLimit), now);
                     break;
                 case EvaluateTimeStampMode.PeriodInHours:
-                    todayLimit = GetTimeStamp().AddHours(timeLimit);
+                    todayLimit = LatestDuePoint(GetTimeStamp(), TimeSpan.FromHours(timeLimit), now);
                     break;
                 case EvaluateTimeStampMode.Daily:
                 case EvaluateTimeStampMode.DayOfWeek:
@@ -390,6 +390,17 @@ namespace Ixsato.EVVETIA.Common4VLT
             todayLimit = todayLimit.AddMinutes(timeWindow);
             isValidWindow = (now <= todayLimit);
             return isValidWindow;
+        }
+
+        private static DateTime LatestDuePoint(DateTime lastAction, TimeSpan period, DateTime now)
+        {
+            // Never run (MinValue) or no period: the window starts now. Otherwise the due points
+            // recur each period after the last run, and the window runs from the latest one, so a
+            // missed window moves on to the next due point as the daily modes move on to the next
+            // day.
+            if (lastAction == DateTime.MinValue || period <= TimeSpan.Zero)
+                return now;
+            return lastAction.AddTicks((now - lastAction).Ticks / period.Ticks * period.Ticks);
         }
 
         private bool CanBeStarted(double timeLimit)

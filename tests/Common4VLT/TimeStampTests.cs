@@ -93,7 +93,7 @@ namespace Tests.Common4VLT
             // period: last run 10 minutes (3 hours) ago, due after 5 minutes (2 hours), window after the due point
             ts.SetTimeStamp(now.AddMinutes(-10));
             Assert.True(ts.IsTimeToAction(out due, Mode.PeriodInMinutes, 5, 10));
-            Assert.False(ts.IsTimeToAction(out due, Mode.PeriodInMinutes, 5, 2));
+            Assert.False(ts.IsTimeToAction(out due, Mode.PeriodInMinutes, 4, 1));
             Assert.True(due);
             Assert.False(ts.IsTimeToAction(out due, Mode.PeriodInMinutes, 15, 10));
             Assert.False(due);
@@ -120,6 +120,26 @@ namespace Tests.Common4VLT
 
             Assert.True(ts.IsTimeToAction(out due, Mode.OnJobProcessorActivity, 0, 1));
             Assert.False(ts.IsTimeToAction(out due, Mode.Disabled, 0, 0));
+        }
+
+        [Fact]
+        public void PeriodWindowRunsFromTheLatestDuePoint()
+        {
+            var v = new TestVault();
+            var ts = new TimeStamp(v.Cn, TimeStamp.SaveAsEnum.VaultOption);
+            bool due;
+
+            // never run: the window starts now
+            Assert.True(ts.IsTimeToAction(out due, Mode.PeriodInMinutes, 5, 10));
+            Assert.True(ts.IsTimeToAction(out due, Mode.PeriodInHours, 2, 30));
+
+            // a missed window moves on to the next due point: last run 12 minutes (5 hours) ago, due every 5 minutes (2 hours)
+            ts.SetTimeStamp(DateTime.Now.AddMinutes(-12));
+            Assert.True(ts.IsTimeToAction(out due, Mode.PeriodInMinutes, 5, 3));
+            Assert.False(ts.IsTimeToAction(out due, Mode.PeriodInMinutes, 5, 1));
+            ts.SetTimeStamp(DateTime.Now.AddHours(-5));
+            Assert.True(ts.IsTimeToAction(out due, Mode.PeriodInHours, 2, 90));
+            Assert.False(ts.IsTimeToAction(out due, Mode.PeriodInHours, 2, 30));
         }
     }
 }
