@@ -292,7 +292,7 @@ namespace Tests.Common4VLT
             try
             {
                 var logger = new Logger(typeof(UtilitiesTests).Assembly, TraceLevel.Info, true, Path.Combine(dir, "log"));
-                Assert.StartsWith(Path.Combine(dir, "log", "2024") + Path.DirectorySeparatorChar + DateTime.Now.ToString("yyyy-MM-dd") + "_", logger.FullFileName);
+                Assert.StartsWith(Path.Combine(dir, "log", DateTime.Now.ToString("yyyy")) + Path.DirectorySeparatorChar + DateTime.Now.ToString("yyyy-MM-dd") + "_", logger.FullFileName);
                 Assert.Equal("hidden", logger.Log("hidden", TraceLevel.Verbose));
                 logger.Log("warned", TraceLevel.Warning);
                 logger.Log(MethodBase.GetCurrentMethod(), new Exception("boom"), "stage 2");

@@ -87,8 +87,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
 			fileAndPath.Add(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments));
 			fileAndPath.Add("IxsatoSystems");
 			fileAndPath.Add(sLogName);
-			// The year folder is a fixed constant, not the current year.
-			fileAndPath.Add("2024");
+			// The year folder is the current year.
+			fileAndPath.Add(DateTime.Now.Year.ToString());
 			// The date is fixed when the object is created, so a long-running process keeps
 			// writing to the file of its start day.
 			fileAndPath.Add(DateTime.Now.ToString("yyyy-MM-dd") + "_" + sLogName + jobProcessorIndicator + vaultExtensionIndicator + ".log");
