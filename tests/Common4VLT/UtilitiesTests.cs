@@ -314,6 +314,23 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void LoggerDoesNotThrowWhenTheLogFileCannotBeWritten()
+        {
+            string dir = NewTempDir();
+            try
+            {
+                var logger = new Logger(typeof(UtilitiesTests).Assembly, TraceLevel.Info, false, Path.Combine(dir, "log"));
+                // a folder in place of the log file makes every write fail
+                Directory.CreateDirectory(logger.FullFileName);
+                Assert.Equal("lost", logger.Log("lost", TraceLevel.Error));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void ProtocolWriterAppendsLinesWhileOn()
         {
             string dir = NewTempDir();

@@ -118,9 +118,15 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
             }
             catch (Exception ex)
             {
-                // A failure while writing is retried to the same file, so an unwritable file
-                // throws out of Log from here.
-                File.AppendAllText(FullFileName, $"\r\n{DateTime.Now.ToString(LogTimeFormat)}\t{TraceLevel.Error}\tLogging error: {ex.Message}");
+                // A failure while writing is retried to the same file; if that fails too, the
+                // entry is lost rather than thrown out of Log.
+                try
+                {
+                    File.AppendAllText(FullFileName, $"\r\n{DateTime.Now.ToString(LogTimeFormat)}\t{TraceLevel.Error}\tLogging error: {ex.Message}");
+                }
+                catch
+                {
+                }
             }
             return msg;
         }
