@@ -122,10 +122,10 @@ namespace Ixsato.EVVETIA.Common4VLT
                 this.Logger.Log(String.Format("WebServiceManager refreshed for [{0} / {1}]", mServer, mVault), TraceLevel.Warning);
                 mWebSvcMgr = webServiceManager.Clone();
             }
-            // The rebuild uses the manager passed in rather than the clone just stored. A null
-            // webServiceManager therefore reaches the Connection constructor.
+            // The rebuild uses the stored clone: the manager passed in when it was usable,
+            // otherwise the one kept before.
             if (ConnectionIsValid(mVltCn) == false)
-                RecreateVaultConnection(webServiceManager);
+                RecreateVaultConnection(mWebSvcMgr);
             return mVltCn;
         }
 
