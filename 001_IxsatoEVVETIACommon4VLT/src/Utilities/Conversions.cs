@@ -260,7 +260,7 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
 
 					// Fixed invariant pattern with style 120, so the literal does not depend on
 					// the client culture.
-					resultString = "CONVERT (DATETIME, '" + string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}", ParsedDate) + "', 120)";
+					resultString = "CONVERT (DATETIME, '" + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss.fff}", ParsedDate) + "', 120)";
 					break;
 				default:
 					// Numbers are rendered with ToString and a decimal comma is swapped for a
