@@ -196,11 +196,13 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
                 sOptionalAppRegPath = Assembly.GetCallingAssembly().GetName().Name;
             string sRegPath = string.Format("Software\\IxsatoSystems\\{0}\\{1}", sOptionalAppRegPath, mForm.Name);
 
-            Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(sRegPath);
-            rk.SetValue("Left", iLeft);
-            rk.SetValue("Top", iTop);
-            rk.SetValue("Width", iWidth);
-            rk.SetValue("Height", iHeight);
+            using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(sRegPath))
+            {
+                rk.SetValue("Left", iLeft);
+                rk.SetValue("Top", iTop);
+                rk.SetValue("Width", iWidth);
+                rk.SetValue("Height", iHeight);
+            }
 
         }
         /// <summary>Restauriert Position und Größe des Formulars  im Registry</summary>
@@ -237,6 +239,7 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
             int iTop = (int)rk.GetValue("Top", mForm.Top);
             int iWidth = (int)rk.GetValue("Width", mForm.Width);
             int iHeight = (int)rk.GetValue("Height", mForm.Height);
+            rk.Close();
             // Negative coordinates are ignored, which also skips placement on a monitor left of or
             // above the primary one.
             if (iLeft >= 0 && iTop >= 0)
@@ -299,6 +302,7 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
             DialogResult dialogResult = form.ShowDialog();
             // Text is written back even on Cancel, so callers must check the DialogResult.
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
     }
