@@ -24,8 +24,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
 			// GetCallingAssembly resolves to whichever assembly calls this method. Calls made
 			// through Forms therefore store under this library's name, not the application's.
 			string sPath = RegistryRootPath + System.Reflection.Assembly.GetCallingAssembly().GetName().Name + "\\" + sOptionalSectionName;
-			Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(sPath);
-			rk.SetValue(sKeyName, sValue);
+			using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(sPath))
+				rk.SetValue(sKeyName, sValue);
 		}
 
 		/// <summary>löscht einen Wert in HKCU\Software\IxsatoSystems\[CallingingAssemblyName]\sOptionalSectionName</summary>
@@ -36,15 +36,17 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
 			if (string.IsNullOrEmpty(sOptionalSectionName))
 				sOptionalSectionName = "Settings";
 			string sPath = RegistryRootPath + System.Reflection.Assembly.GetCallingAssembly().GetName().Name + "\\" + sOptionalSectionName;
-			// CreateSubKey opens or creates the key, so deleting never fails for a missing
-			// section. A missing value is ignored by the empty catch.
-			Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(sPath);
-			try
+			// The key is only opened, so a missing section is neither created nor an error. A
+			// missing value is ignored by the empty catch.
+			using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(sPath, true))
 			{
-				rk.DeleteValue(sKeyName);
-			}
-			catch
-			{
+				try
+				{
+					rk?.DeleteValue(sKeyName);
+				}
+				catch
+				{
+				}
 			}
 		}
 
@@ -89,7 +91,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Utilities
 			if (rk == null)
 				return sDefaultValue;
 			else
-				return rk.GetValue(sKeyName, sDefaultValue).ToString();
+				using (rk)
+					return rk.GetValue(sKeyName, sDefaultValue)?.ToString();
 		}
 	}
 }
