@@ -20,8 +20,8 @@ namespace ErpCnn2g.LocalConfiguration
     [global::System.ComponentModel.LicenseProviderAttribute(typeof(ErpLicensing.ConfigLicenseProvider))]
     public class LocalConfig
     {
-        private SerializeLocaaConfig serializeLocalConfig;
-        private SerializeLoginHistory serializeLoginHistory;
+        private SerializeLocaaConfig serializeLocalConfig = new SerializeLocaaConfig();
+        private SerializeLoginHistory serializeLoginHistory = new SerializeLoginHistory();
         private string currentConfigVersion;
         private LocalConfigLoginHistory loginHistory;
         private LocalConfigLoginHistoryXml loginHistoryXml;
