@@ -504,6 +504,7 @@ namespace ErpCnn2g.LocalConfiguration
                     goto case "2.18";
                 case "2.18":
                     LocalCfgXml.RawMaterialBOMRows = 0;
+                    RawMaterialBOMRows = false;
                     goto case "2.19";
                 case "2.19":
                     // Commands are recognised by the end of their display name. Only the first
