@@ -739,7 +739,7 @@ namespace ErpCnn2g.LocalConfiguration
                 empty = serverName.Replace("http://", "").Replace(".", "@").Replace(":", "@")
                             .Replace("/", "@");
 
-                if (empty.EndsWith("@" + Resources.StrWsSuffix + "/"))
+                if (empty.EndsWith("@" + Resources.StrWsSuffix + "@"))
                 {
                     empty = empty.Substring(0, empty.Length - (1 + Resources.StrWsSuffix.Length + 1));
                 }
