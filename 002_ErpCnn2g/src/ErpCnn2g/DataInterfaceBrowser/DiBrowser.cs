@@ -163,12 +163,12 @@ namespace ErpCnn2g.DataInterfaceBrowser
         }
 
         /// <summary>
-        /// tableName stays null, so the schema lookup is made with a null name; a null result
-        /// clears ENTITY_TableType.
+        /// The schema lookup is made with the name of the entity table; a null result clears
+        /// ENTITY_TableType.
         /// </summary>
         private void RefreshGridENTITY()
         {
-            string tableName = null;
+            string tableName = DiTableTypes.EcENTITY.ToString();
 
             Ec.Sql("RefreshGridENTITY");
             // New rows must not start the selection handler, which refreshes this grid again.
