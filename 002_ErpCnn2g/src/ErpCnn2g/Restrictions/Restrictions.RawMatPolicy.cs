@@ -211,7 +211,7 @@ namespace ErpCnn2g.Restrictions
                             $"ist enthalten in Zeichnungsnummer " + Common.Enclose(compDimProp?.Value));
                     }
                     // Should Identical to Precio prop for rawMatItemNum
-                    else if (!compDimProp.Value.Contains(propHasse.Val.ToString()))
+                    else if (propHasse.Val == null || !compDimProp.Value.Contains(propHasse.Val.ToString()))
                     {
                         restrictions.Add($"Item ValidRawMatBom" + "|" + item.Number + "|" + item.Revision + "|" + "invalidWerkstoffProps",
                             $"'{propHasse.PropDef.DispName}' ({propHasse?.Val}) is nicht in Zeichnungsnummer " + Common.Enclose(compDimProp?.Value));
@@ -220,7 +220,7 @@ namespace ErpCnn2g.Restrictions
                 else
                 // ist Zukauf
                 {
-                    if (propHasse.Val.ToString().IsMissing())
+                    if (propHasse.Val == null || propHasse.Val.ToString().IsMissing())
                     {
                         restrictions.Add($"Item ValidRawMatBom" + "|" + item.Number + "|" + item.Revision + "|" + "missingWerkstoffProps",
                             $"Werkstoff;WerkStoffMenge ist leer und hinterlegter Wert '{propHasse.PropDef.DispName}' ({propHasse?.Val}) ");
@@ -326,10 +326,10 @@ namespace ErpCnn2g.Restrictions
 
                 var propValues =
                     t.Item.PropertiesInternal;
-                // The cast throws if Werkstoff holds a non-string value. ToString throws if the
-                // WerkstoffMenge value is null.
+                // The cast throws if Werkstoff holds a non-string value. A null WerkstoffMenge
+                // value gives null, and TryParse of null fails.
                 string rawMatItemNum = (string)propValues[ConstPt.Werkstoff].Value;
-                string rawMatItemQty = propValues[ConstPt.WerkstoffMenge].Value.ToString();
+                string rawMatItemQty = propValues[ConstPt.WerkstoffMenge].Value?.ToString();
 
                 decimal dec_rawMatItemQty;
                 var success = Decimal.TryParse(rawMatItemQty, out dec_rawMatItemQty);
