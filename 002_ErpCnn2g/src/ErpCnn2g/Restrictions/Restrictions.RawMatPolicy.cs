@@ -279,16 +279,16 @@ namespace ErpCnn2g.Restrictions
                 }
             }
 
-            // These warnings arise only while climbing. A starting item that reaches here returns
-            // empty, whatever its parents show.
-            if (hasParent == false && recurse == true)
+            // These warnings arise for a starting item as well as while climbing: an item without
+            // valid raw material of its own needs a parent that has it.
+            if (hasParent == false)
             {
                 // no parent found at all, so item is a root item
                 restrictions.Add($"Item ValidRawMatBom" + "|" + item.Number + "|" + item.Revision + "|" + "no parents",
                     $"hat keine BOM-Parents");
                 return restrictions;
             }
-            else if (hasParent == true && recurse == true && foundValidRawMat == false)
+            else if (hasParent == true && foundValidRawMat == false)
             {
                 restrictions.Add($"Item ValidRawMatBom" + "|" + item.Number + "|" + item.Revision + "|" + "!foundValidRawMat",
                     $"hat keine BOM-Parents mit gültigen Werkstoffen im TTSheetmetal");
