@@ -62,8 +62,9 @@ namespace ErpCnn2g.Restrictions
         }
 
         /// <summary>
-        /// Raw material warnings go into the ref dictionary. The returned dictionary holds only the
-        /// RestrictByLfCycle results, so callers must merge both.
+        /// Raw material warnings go into the ref dictionary. The returned dictionary holds the
+        /// restriction of a state that is none of the converted states and the RestrictByLfCycle
+        /// results, so callers must merge both.
         /// </summary>
         public Dictionary<string, string> GetDynamicRestrictions(
             WebServiceCommandEventArgs eventArgs,
@@ -139,6 +140,7 @@ namespace ErpCnn2g.Restrictions
                 warnings.CollectPairs(GetRestr_RawMatPolicy(this.Items));
             }
             warningsCommon.CollectPairs(dWarn);
+            warningsCommon.CollectPairs(restrictions);
             // EnsureAndOverwrite lets a later value replace an existing key.
             foreach (var kvp in Ec.EnuProperty.RestrictByLfCycle(eventArgs))
                 warningsCommon.EnsureAndOverwrite(kvp.Key, kvp.Value);
