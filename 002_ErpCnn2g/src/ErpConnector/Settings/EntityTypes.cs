@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 using ErpCnn2g.IO;
 using ErpCnn2g.Interfaces;
@@ -33,7 +34,18 @@ namespace ErpCnn2g.Settings
 		[XmlArray("CUSTENTs")]
 		public List<EntityType_CUSTENT> CUSTENTs { get; set; }
 
+		/// <summary>
+		/// FLDR, FILE, ITEM, CO, then the CUSTENTs; a type absent from the stored XML is left out.
+		/// </summary>
 		[XmlIgnore]
-		public IEnumerable<ISettingEntityType> AllEntityTypes { get; }
+		public IEnumerable<ISettingEntityType> AllEntityTypes
+		{
+			get
+			{
+				return new ISettingEntityType[] { FLDR, FILE, ITEM, CO }
+					.Concat(CUSTENTs ?? new List<EntityType_CUSTENT>())
+					.Where(t => t != null);
+			}
+		}
 	}
 }
