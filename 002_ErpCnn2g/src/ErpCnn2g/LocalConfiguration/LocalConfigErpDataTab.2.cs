@@ -6,16 +6,12 @@ namespace ErpCnn2g.LocalConfiguration
     /// One entry of the ErpDataTabs list. ClassId and Guid stay null and CreateTab stays false when
     /// the element leaves them out.
     /// </summary>
-    internal class LocalConfigErpDataTab
+    public partial class LocalConfigErpDataTab
     {
-        private string _displayName;
         private string _classId;
         private string _guid;
         private bool _createTab;
 
-        internal LocalConfigErpDataTab() { }
-
-        internal string DisplayName { get => _displayName; set => _displayName = value; }
         internal string ClassId { get => _classId; set => _classId = value; }
         internal string Guid { get => _guid; set => _guid = value; }
         internal bool CreateTab { get => _createTab; set => _createTab = value; }

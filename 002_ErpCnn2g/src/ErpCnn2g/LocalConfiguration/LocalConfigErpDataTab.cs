@@ -6,7 +6,7 @@ namespace ErpCnn2g.LocalConfiguration
     /// Modell für die Anzeige der ERP-Tabs in den Local-Configurations.
     /// </summary>
     [global::System.ComponentModel.LicenseProviderAttribute(typeof(ErpLicensing.ConfigLicenseProvider))]
-    public class LocalConfigErpDataTab : INotifyPropertyChanged
+    public partial class LocalConfigErpDataTab : INotifyPropertyChanged
     {
         private int visible;
         private int tabValue;
