@@ -187,6 +187,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             }
             catch (System.Exception exp) when (exp is System.ComponentModel.Win32Exception || exp is System.IO.FileNotFoundException)
             {
+                Ec.Log.WriteProgLog($"DiLnkExp.ShellExecute... Path = {path} was not opened: {exp.Message}", true, 0, 1);
             }
 
             if (isStarted)
