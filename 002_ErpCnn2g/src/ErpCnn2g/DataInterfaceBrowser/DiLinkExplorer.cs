@@ -196,6 +196,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
                 // block the caller longer than that.
                 var success = process.WaitForExit(4000);
             }
+            process.Dispose();
         }
     }
 }
