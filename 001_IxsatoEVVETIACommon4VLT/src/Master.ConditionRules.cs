@@ -123,8 +123,8 @@ namespace Ixsato.EVVETIA.Common4VLT
             }
 
             // The entity passes if any rule names both its class and its exact category id; with
-            // rules only for other classes it fails.
-            return categoryRulesConfig.Any(w => w.EntityClassId == classId && w.CategoryId == categoryId);
+            // rules only for other classes it passes, as no rule applies to it.
+            return !categoryRulesConfig.Any(w => w.EntityClassId == classId) || categoryRulesConfig.Any(w => w.EntityClassId == classId && w.CategoryId == categoryId);
         }
 
         /// <summary>

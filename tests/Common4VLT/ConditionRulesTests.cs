@@ -282,5 +282,15 @@ namespace Tests.Common4VLT
             Assert.False(ConditionMaster.EntityMatchesConditionsAndCategory(v.Cn, NewFile(basic.Id, title, "Gear"), conditions, rules));
             Assert.False(ConditionMaster.EntityMatchesConditionsAndCategory(v.Cn, NewFile(eng.Id, title, "Shaft"), conditions, rules));
         }
+
+        [Fact]
+        public void CategoryRulesOfOtherClassesOnlyLetTheEntityPass()
+        {
+            var eng = v.Server.AddCategory("Engineering", "FILE");
+            var std = v.Server.AddCategory("Standard", "ITEM");
+            var rules = new List<CategoryRule> { new CategoryRule { Checked = true, EntityClassId = ClassIds.ITEM, CategoryId = std.Id } };
+
+            Assert.True(ConditionMaster.EntityMatchesCategory(v.Cn, NewFile(eng.Id), rules));
+        }
     }
 }
