@@ -98,6 +98,21 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void BehaviorRightsAreAllowedOnlyWhenAllAreGranted()
+        {
+            var v = CfgVault();
+            v.Server.AddUser("keeper", "AddCategory", "UpdateCategoriesBehaviorAssignmentTypes", "AddLifeCycleDefinition", "AddLifeCycleState", "UpdateFileCategories", "UpdateFileLifeCycleDefinitions");
+            v.Server.AddUser("clerk", "AddCategory", "UpdateFileCategories");
+            var granted = new FileBehavior(v.LogIn("keeper"), "Tool 1.0");
+            var partly = new FileBehavior(v.LogIn("clerk"), "Tool 1.0");
+
+            Assert.True(granted.UserIsAllowedToCreateBehavior);
+            Assert.True(granted.UserIsAllowedToSetBehavior);
+            Assert.False(partly.UserIsAllowedToCreateBehavior);
+            Assert.False(partly.UserIsAllowedToSetBehavior);
+        }
+
+        [Fact]
         public void NewSiteConfigCopiesAnotherSitesAndThenKeepsItsOwn()
         {
             var v = CfgVault();

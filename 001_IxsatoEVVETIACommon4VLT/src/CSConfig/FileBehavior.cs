@@ -51,14 +51,14 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                 permissions.Add("AddCategory");
                 permissions.Add("UpdateCategoriesBehaviorAssignmentTypes");
                 bool[] rights = VltCn.WebServiceManager.CategoryService.CheckRolePermissions(permissions.ToArray(), "FILE");
-                result = result && System.Linq.Enumerable.Any<bool>(rights, r => r == false);
+                result = result && !System.Linq.Enumerable.Any<bool>(rights, r => r == false);
 
                 // add lfcycle and addstate
                 permissions.Clear();
                 permissions.Add("AddLifeCycleDefinition");
                 permissions.Add("AddLifeCycleState");
                 rights = VltCn.WebServiceManager.LifeCycleService.CheckRolePermissions(permissions.ToArray(), "FILE");
-                result = result && System.Linq.Enumerable.Any<bool>(rights, r => r == false);
+                result = result && !System.Linq.Enumerable.Any<bool>(rights, r => r == false);
 
                 return result;
             }
@@ -76,7 +76,7 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                 permissions.Add("UpdateFileCategories");
                 permissions.Add("UpdateFileLifeCycleDefinitions");
                 bool[] rights = VltCn.WebServiceManager.DocumentServiceExtensions.CheckRolePermissions(permissions.ToArray());
-                result = result && System.Linq.Enumerable.Any<bool>(rights, r => r == false);
+                result = result && !System.Linq.Enumerable.Any<bool>(rights, r => r == false);
 
                 return result;
             }
