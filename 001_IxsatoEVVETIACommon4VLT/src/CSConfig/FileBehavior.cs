@@ -260,21 +260,22 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                     CfgCategory = VltCn.CategoryManager.GetAvailableCategories().FirstOrDefault(c => c.ID == arkCategory.Id);
                 }
 
-                if(CfgLifecycle == null)
+                // A found lifecycle without states is kept and only gets the state.
+                if(CfgLifecycle == null || CfgLifecycleState == null)
                 {
                     debugMsg = "Create LfCycle";
-                    CfgLifecycle = VltCn.WebServiceManager.LifeCycleService.AddLifeCycleDefinition(Guid.NewGuid().ToString(),
+                    CfgLifecycle = CfgLifecycle ?? VltCn.WebServiceManager.LifeCycleService.AddLifeCycleDefinition(Guid.NewGuid().ToString(),
                         DefaultNameLifecycle, "Ixsato cfg lifecycle " + ConfigFlag, SysAclBeh.Set);
 
                     debugMsg = "Create LfCycle state";
-                    // The state is created as the default state of the new lifecycle. This matches
+                    // The state is created as the default state of the lifecycle. This matches
                     // the IsDflt preference used when reading it back.
                     CfgLifecycleState = VltCn.WebServiceManager.LifeCycleService.AddLifeCycleState(CfgLifecycle.Id, Guid.NewGuid().ToString(), DefaultNameLifecycleState,
                         "Ixsato cfg lifecycle state " + ConfigFlag, -14633495, true, true, GetACEs(), null, true, false, 0, RestrictPurgeOption.None,
                         ItemToFileSecurityModeEnum.NoAction, null, FolderFileSecurityModeEnum.NoAction, null);
 
                     debugMsg = "Set LfCycle behavior for category";
-                    // This must run after the category block, because it links the new lifecycle
+                    // This must run after the category block, because it links the lifecycle
                     // to CfgCategory.ID as the default lifecycle for that category.
                     VltCn.WebServiceManager.CategoryService.UpdateCategoriesBehaviorAssignmentTypes("LifeCycle", CfgLifecycle.Id, new long[] { CfgCategory.ID }, new BehaviorAssignmentType[1] {  BehaviorAssignmentType.Default });
                 }
