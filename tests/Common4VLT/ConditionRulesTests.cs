@@ -68,6 +68,25 @@ namespace Tests.Common4VLT
             Find<Button>(control, button).PerformClick();
         }
 
+        /// <summary>Runs the action, closing each modal box (error messages) it shows; returns their captions.</summary>
+        static List<string> Dialogs(Action action)
+        {
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    shown.Add(box.Text);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return shown;
+        }
+
         ConditionRulesControl NewConditionControl(ConditionRulesConfig config = null)
         {
             var props = new Dictionary<ClassIds, List<PropertyDefinition>> { { ClassIds.FILE, PropertyMaster.GetPropertyDefinitionsWithFriendlyDataType(v.Cn, ClassIds.FILE) } };
@@ -241,6 +260,28 @@ namespace Tests.Common4VLT
             }
             var rules = ((ConditionRulesConfig)control.GetValues()).ConditionRules;
             Assert.Equal(new[] { "Is C", "Contains D" }, rules.Select(r => r.Condition + " " + r.Value));
+        }
+
+        [Fact]
+        public void RowAboveTheNewRowLineIsNotMovedDown()
+        {
+            var control = new BaseConfigControl();
+            var dgv = new DataGridView { AllowUserToAddRows = true, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
+            dgv.Columns.Add("Name", "Name");
+            control.Controls.Add(dgv);
+            using (Host(control))
+            {
+                dgv.Rows.Add("A");
+                dgv.Rows.Add("B");
+                dgv.ClearSelection();
+                dgv.Rows[1].Selected = true;
+                bool moved = true;
+                var shown = Dialogs(() => moved = control.MoveSelectedRow(dgv, 1));
+
+                Assert.False(moved);
+                Assert.Empty(shown);
+                Assert.Equal(new object[] { "A", "B" }, dgv.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
+            }
         }
 
         [Fact]

@@ -76,7 +76,9 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 		{
 			try
 			{
-				int gridCount = dataGridView.Rows.Count;
+				// The uncommitted new row, when the grid shows one, is not counted: no row can
+				// move below it.
+				int gridCount = dataGridView.Rows.Count - (dataGridView.NewRowIndex < 0 ? 0 : 1);
 				int currentIndex = GetSelectedRowIndex(dataGridView);
 				int newIndex = currentIndex + step;
 				// A zero step or a move past either end leaves the grid unchanged and returns
