@@ -81,10 +81,10 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 				int gridCount = dataGridView.Rows.Count - (dataGridView.NewRowIndex < 0 ? 0 : 1);
 				int currentIndex = GetSelectedRowIndex(dataGridView);
 				int newIndex = currentIndex + step;
-				// A zero step or a move past either end leaves the grid unchanged and returns
-				// false. For example, with 5 rows, row 4 and step +1 give index 5, which is
-				// rejected.
-				if (step == 0 || step < 0 && newIndex < 0 || step > 0 && newIndex >= gridCount) return false;
+				// No selection, a zero step or a move past either end leaves the grid unchanged
+				// and returns false. For example, with 5 rows, row 4 and step +1 give index 5,
+				// which is rejected.
+				if (currentIndex < 0 || step == 0 || step < 0 && newIndex < 0 || step > 0 && newIndex >= gridCount) return false;
 
 				// Removing first shifts the later rows up, yet inserting at currentIndex + step
 				// still puts the row step places away. For example, with 5 rows, row 1 and step
@@ -101,6 +101,7 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 			catch (Exception ex)
 			{
 				ShowMessageError(ex.Message, MethodBase.GetCurrentMethod());
+				return false;
 			}
 			return true;
 		}
