@@ -89,7 +89,7 @@ namespace Tests.Common4VLT
 
         ConditionRulesControl NewConditionControl(ConditionRulesConfig config = null)
         {
-            var props = new Dictionary<ClassIds, List<PropertyDefinition>> { { ClassIds.FILE, PropertyMaster.GetPropertyDefinitionsWithFriendlyDataType(v.Cn, ClassIds.FILE) } };
+            var props = new Dictionary<ClassIds, List<PropertyDefinition>> { { ClassIds.FILE, PropertyMaster.GetPropertyDefinitionsWithFriendlyDataType(v.Cn, ClassIds.FILE) }, { ClassIds.ITEM, PropertyMaster.GetPropertyDefinitionsWithFriendlyDataType(v.Cn, ClassIds.ITEM) } };
             return new ConditionRulesControl(props, config ?? new ConditionRulesConfig());
         }
 
@@ -260,6 +260,27 @@ namespace Tests.Common4VLT
             }
             var rules = ((ConditionRulesConfig)control.GetValues()).ConditionRules;
             Assert.Equal(new[] { "Is C", "Contains D" }, rules.Select(r => r.Condition + " " + r.Value));
+        }
+
+        [Fact]
+        public void FailedReplaceLeavesTheRuleAsTheGridShowsIt()
+        {
+            var title = v.Server.AddPropDef("Title", DataType.String, "FILE");
+            var control = NewConditionControl(new ConditionRulesConfig { ConditionRules = { Rule(title, "Is", "A") } });
+            var dgv = Find<DataGridView>(control, "dgv");
+            using (Host(control))
+            {
+                dgv.Rows[0].Selected = true;
+                var shown = Dialogs(() =>
+                {
+                    Find<ComboBox>(control, "cbPropertyType").SelectedItem = ClassIds.ITEM;
+                    Find<Button>(control, "btnReplace").PerformClick();
+                });
+
+                Assert.NotEmpty(shown);
+                Assert.Equal(ClassIds.FILE, dgv.Rows[0].Cells[2].Value);
+            }
+            Assert.Equal(ClassIds.FILE, ((ConditionRulesConfig)control.GetValues()).ConditionRules.Single().EntityClassId);
         }
 
         [Fact]

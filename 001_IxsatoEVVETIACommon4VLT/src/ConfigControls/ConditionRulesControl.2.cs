@@ -646,7 +646,12 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
         void UpdateConditionRuleConfig(ConditionRule ci)
         {
             // The entity kind, condition and property must all be selected before this runs. A
-            // null SelectedItem throws here, and the exception ends the add or replace.
+            // null SelectedItem throws here, before the rule is changed, and the exception ends
+            // the add or replace.
+            if (cbPropertyType.SelectedItem == null || cbConditions.SelectedItem == null || cbProperties.SelectedItem == null)
+            {
+                throw new InvalidOperationException("Select the entity, the property and the condition first.");
+            }
             ci.EntityClassId = (Enums.ClassIds)cbPropertyType.SelectedItem;
             ci.Condition     = cbConditions.SelectedItem.ToString();
             // The rule stores the value control's display text, not a typed value. A list property
