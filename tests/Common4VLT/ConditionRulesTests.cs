@@ -263,6 +263,28 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void PropertyDeselectedGetsAValueEditorWithoutError()
+        {
+            v.Server.AddPropDef("Weight", DataType.Numeric, "FILE");
+            var control = NewConditionControl();
+            using (Host(control))
+            {
+                var cbProperties = Find<ComboBox>(control, "cbProperties");
+                var shown = Dialogs(() =>
+                {
+                    Find<ComboBox>(control, "cbPropertyType").SelectedItem = ClassIds.FILE;
+                    cbProperties.SelectedIndex = 0;
+                    // Another entity kind clears the property list; mono's Items.Clear raises no
+                    // event, so the deselection that the clearing makes is made here directly.
+                    cbProperties.SelectedIndex = -1;
+                });
+
+                Assert.Empty(shown);
+                Assert.NotNull(Find<TableLayoutPanel>(control, "tlpComboBoxes").GetControlFromPosition(3, 1));
+            }
+        }
+
+        [Fact]
         public void FailedReplaceLeavesTheRuleAsTheGridShowsIt()
         {
             var title = v.Server.AddPropDef("Title", DataType.String, "FILE");

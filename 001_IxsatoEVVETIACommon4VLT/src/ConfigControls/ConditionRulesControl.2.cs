@@ -300,9 +300,9 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 
                 // The old control is removed before the new one is added, so only one control sits
                 // in column 3, row 1. SelectedValueControl always refers to whichever control is
-                // currently in that cell.
+                // currently in that cell. With no property selected, the first text box is put back.
                 tlpComboBoxes.Controls.Remove(SelectedValueControl);
-                SelectedValueControl = GetValueControlByPropertyDataType((PropertyDefinition)cbProperties.SelectedItem);
+                SelectedValueControl = cbProperties.SelectedItem == null ? tbValue : GetValueControlByPropertyDataType((PropertyDefinition)cbProperties.SelectedItem);
                 tlpComboBoxes.Controls.Add(SelectedValueControl, 3, 1);
             }
             catch (Exception ex)
