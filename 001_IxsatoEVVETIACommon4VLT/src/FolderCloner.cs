@@ -42,9 +42,8 @@ namespace Ixsato.EVVETIA.Common4VLT
         {
             VltCn = vltCn;
             _inclACL = inclACL;
-            // A depth of 1 lets the top folder copy its direct children; they reach depth 1 and go
-            // no further.
-            _cloneToDepth = inclSubfolders ? 99 : 1;
+            // A depth of 0 stops at the top folder: it reaches depth 0 and copies no children.
+            _cloneToDepth = inclSubfolders ? 99 : 0;
             _currentDepth = -1;
         }
 

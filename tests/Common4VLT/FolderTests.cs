@@ -124,6 +124,20 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void CopyFolderWithoutSubfoldersClonesTopFolderOnly()
+        {
+            var v = new TestVault();
+            PropDef customer;
+            var src = Template(v, out customer);
+            string err;
+
+            Assert.True(new FolderCloner(v.Cn, false, false).CopyFolder(src, v.Server.FolderByPath("$/Projects"), "N", out err), err);
+
+            Assert.True(Exists(v, "$/Projects/N"));
+            Assert.False(Exists(v, "$/Projects/N/A") || Exists(v, "$/Projects/N/B"));
+        }
+
+        [Fact]
         public void AclIsCopiedOnlyWhenAskedAndRoleMayUpdateAcl()
         {
             var v = new TestVault();
