@@ -154,8 +154,8 @@ namespace Ixsato.EVVETIA.Common4VLT
                     }
                 }
 
-                // Set before subfolders run, so a failed subfolder leaves this folder reported as
-                // copied while errMsg holds that subfolder's error.
+                // Set before subfolders run; a failed subfolder sets it back, so this folder is
+                // reported as failed while errMsg holds that subfolder's error.
                 success = true;
 
                 // cloning subfolders?
@@ -171,6 +171,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                         if (!CopyFolder(subFolder, newFolder, subFolder.Name, includeProperties, out errMsg))
                         {
                             // if a subfolder fails, stop cloning the remaining subfolders
+                            success = false;
                             break;
                         }
                     }
@@ -178,6 +179,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             }
             catch (Exception ex)
             {
+                success = false;
                 errMsg = ex.Message;
             }
 
@@ -266,6 +268,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                         if (!CopyFolder(subFolder, newFolder, subFolder.Name, null, out errMsg))
                         {
                             // if a subfolder fails, stop cloning the remaining subfolders
+                            success = false;
                             break;
                         }
                     }
