@@ -188,6 +188,34 @@ namespace Tests.Common4VLT
         }
 
         [Fact]
+        public void FolderCloneFormKeepsAclDisabledForNonAdminsAfterFailedClone()
+        {
+            var v = new TestVault();
+            v.Server.AddFolder("$/Projects");
+
+            using (var form = new FolderCloneForm("Clone", v.LogIn("jdoe"), "$/T/Missing", "$/Projects", "N", true, 99, true, true, true))
+            {
+                form.Show();
+                Application.DoEvents();
+                // The clone fails on the missing source; its error box is closed.
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Error");
+                    if (box == null) return;
+                    timer.Stop();
+                    box.Close();
+                };
+                timer.Start();
+                ((Button)form.Controls["buttonOk"]).PerformClick();
+
+                var acl = (CheckBox)form.Controls["chkCloneInclACL"];
+                Assert.True(form.Visible && form.Controls["buttonOk"].Enabled);
+                Assert.False(acl.Checked || acl.Enabled);
+            }
+        }
+
+        [Fact]
         public void FolderCloneFormTakesValuesFromRegistryAndAclOnlyForAdmins()
         {
             var v = new TestVault();

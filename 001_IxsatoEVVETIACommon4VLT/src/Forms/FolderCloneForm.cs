@@ -220,8 +220,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
             foreach (System.Windows.Forms.Control ctrl in this.Controls)
             {
                 // Only the form's direct children are toggled. In the designer, every control is
-                // added directly to the form.
-                ctrl.Enabled = controlsEnabled;
+                // added directly to the form. As in Shown, the ACL box is enabled only for administrators.
+                ctrl.Enabled = controlsEnabled && (ctrl != chkCloneInclACL || PermissionMaster.UserIsAdministrator(VltCn, -1));
             }
 
             // Default cursor
