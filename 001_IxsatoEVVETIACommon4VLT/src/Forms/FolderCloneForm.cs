@@ -213,8 +213,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
 
         private void ControlsAccess(bool controlsEnabled)
         {
-            // Hourglass cursor
-            this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+            // Hourglass cursor while the controls are disabled, i.e. while the clone runs
+            if (!controlsEnabled) { this.Cursor = System.Windows.Forms.Cursors.WaitCursor; }
 
             // Enable or disable all controls on the form
             foreach (System.Windows.Forms.Control ctrl in this.Controls)
@@ -224,8 +224,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
                 ctrl.Enabled = controlsEnabled && (ctrl != chkCloneInclACL || PermissionMaster.UserIsAdministrator(VltCn, -1));
             }
 
-            // Default cursor
-            this.Cursor = System.Windows.Forms.Cursors.Default;
+            // Default cursor once the controls are enabled again
+            if (controlsEnabled) { this.Cursor = System.Windows.Forms.Cursors.Default; }
         }
 
         private void buttonBrowseForSourceFldr_Click(object sender, EventArgs e)
