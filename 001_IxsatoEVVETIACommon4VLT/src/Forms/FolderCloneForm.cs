@@ -144,12 +144,12 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
 
         /// <summary>
         /// Both the number and title boxes feed this read-only name. Number "P1" with title "Hall"
-        /// gives "P1 - Hall", or "P1-Hall" without spaces. An empty number gives just the title.
+        /// gives "P1 - Hall", or "P1-Hall" without spaces. An empty or blank number gives just the title.
         /// </summary>
         private void textBoxNewFolder_TextChanged(object sender, EventArgs e)
         {
             string dash = _UseSpacesAroundDash ? " - " : "-";
-            string part1 = textBoxNewFolderNumber.Text.Length > 0 ? textBoxNewFolderNumber.Text + dash : "";
+            string part1 = textBoxNewFolderNumber.Text.Trim().Length > 0 ? textBoxNewFolderNumber.Text + dash : "";
             textBoxNewFolderName.Text = part1 + textBoxNewFolderTitle.Text;
         }
 
