@@ -84,9 +84,8 @@ namespace Ixsato.EVVETIA.Common4VLT
             get
             {
                 Uri uriVault = new Uri(VltCn.WebServiceManager.InformationService.Url);
-                // Only scheme and host are used, so a non-default port in the service URL is
-                // dropped from the link.
-                string webUrl = uriVault.Scheme + "://" + uriVault.Host + "/AutodeskTC/" + VltCn.Vault + "/";
+                // Scheme, host and a non-default port of the service URL are used.
+                string webUrl = uriVault.Scheme + "://" + uriVault.Authority + "/AutodeskTC/" + VltCn.Vault + "/";
 
                 switch (Enums.ParseClassId(VltEnt.EntityClass.ServerId))
                 {
@@ -116,7 +115,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             get
             {
                 Uri uriVault = new Uri(VltCn.WebServiceManager.InformationService.Url);
-                return $"{uriVault.Scheme}://{uriVault.Host}/AutodeskTC/{VltCn.Vault}/explore?search={Uri.EscapeUriString(VltEnt.EntityName)}&searchContext={this.SearchContext}";
+                return $"{uriVault.Scheme}://{uriVault.Authority}/AutodeskTC/{VltCn.Vault}/explore?search={Uri.EscapeDataString(VltEnt.EntityName)}&searchContext={this.SearchContext}";
             }
         }
 
