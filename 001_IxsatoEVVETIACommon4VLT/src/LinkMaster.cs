@@ -84,8 +84,9 @@ namespace Ixsato.EVVETIA.Common4VLT
             get
             {
                 Uri uriVault = new Uri(VltCn.WebServiceManager.InformationService.Url);
-                // Scheme, host and a non-default port of the service URL are used.
-                string webUrl = uriVault.Scheme + "://" + uriVault.Authority + "/AutodeskTC/" + VltCn.Vault + "/";
+                // Scheme, host and a non-default port of the service URL are used; the vault name
+                // is escaped as a path segment.
+                string webUrl = uriVault.Scheme + "://" + uriVault.Authority + "/AutodeskTC/" + Uri.EscapeDataString(VltCn.Vault) + "/";
 
                 switch (Enums.ParseClassId(VltEnt.EntityClass.ServerId))
                 {
@@ -115,7 +116,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             get
             {
                 Uri uriVault = new Uri(VltCn.WebServiceManager.InformationService.Url);
-                return $"{uriVault.Scheme}://{uriVault.Authority}/AutodeskTC/{VltCn.Vault}/explore?search={Uri.EscapeDataString(VltEnt.EntityName)}&searchContext={this.SearchContext}";
+                return $"{uriVault.Scheme}://{uriVault.Authority}/AutodeskTC/{Uri.EscapeDataString(VltCn.Vault)}/explore?search={Uri.EscapeDataString(VltEnt.EntityName)}&searchContext={this.SearchContext}";
             }
         }
 
@@ -123,10 +124,10 @@ namespace Ixsato.EVVETIA.Common4VLT
         {
             get
             {
-                // Only the object id is URL-encoded; the vault name and object type are inserted
-                // as they are.
+                // The object id and the vault name are URL-encoded; the object type (File,
+                // ItemRevision, ECO) is inserted as it is.
                 string escapedVaultValue = HttpUtility.UrlEncode(VeLinkObjectID);
-                string link = AdmsBaseUrl + "AutodeskDM/Services/EntityDataCommandRequest.aspx?Vault=" + VeLinkVault + "&ObjectId=" + escapedVaultValue + "&ObjectType=" + VeLinkObjectType + "&Command=Select";
+                string link = AdmsBaseUrl + "AutodeskDM/Services/EntityDataCommandRequest.aspx?Vault=" + HttpUtility.UrlEncode(VeLinkVault) + "&ObjectId=" + escapedVaultValue + "&ObjectType=" + VeLinkObjectType + "&Command=Select";
                 return link;
             }
         }
