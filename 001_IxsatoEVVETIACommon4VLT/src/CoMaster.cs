@@ -87,7 +87,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                     task = $"reserve CO [{co.Num}] for edit I";
                     if (co.Locked)
                     {
-                        throw new Exception(String.Format("CO locked", coNumber));
+                        throw new Exception(String.Format("CO locked: {0}", coNumber));
                     }
                 }
                 else
