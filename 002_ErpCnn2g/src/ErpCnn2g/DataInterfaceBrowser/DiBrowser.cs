@@ -177,21 +177,19 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.lookupENTITY.SelectionChanged += this._ENTITY_SelectionChanged;
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec;
-
-            var ttt = Ec.DiSchema.GetTblTypeByName(tableName) as IEcCoreDataTable;
+            var entityTableType = Ec.DiSchema.GetTblTypeByName(tableName);
             // Columns are reversed only for table types other than EcCoreDiTable, and only when
             // the reverse-columns override is on.
-            if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ttt != null && !(ttt is EcCoreDiTable))
-                ttt.ReverseColumns();
+            if (Ec.Cfg.DI_Browse_SortRevColumnsOverride && entityTableType != null && !(entityTableType is EcCoreDiTable))
+                entityTableType.ReverseColumns();
 
-            if (ttt == null)
+            if (entityTableType == null)
             {
-                ec.ENTITY_TableType = null;
+                Ec.ENTITY_TableType = null;
             }
             else
             {
-                ec.ENTITY_TableType = ttt;
+                Ec.ENTITY_TableType = entityTableType;
             }
         }
 
@@ -201,12 +199,10 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.lookupASSOC.DataSource = Ec.Data;
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec;
-
             // Each refresh reverses the columns again, so two refreshes in a row give back the
             // original order when ReverseColumns flips the current order.
-            if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ec.ASSOC_TableType != null)
-                ec.ASSOC_TableType.ReverseColumns();
+            if (Ec.Cfg.DI_Browse_SortRevColumnsOverride && Ec.ASSOC_TableType != null)
+                Ec.ASSOC_TableType.ReverseColumns();
         }
 
         private void RefreshGridLINK()
@@ -215,10 +211,8 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.lookupLINK.DataSource = Ec.Data;
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec;
-
-            if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ec.LINK_TableType != null)
-                ec.LINK_TableType.ReverseColumns();
+            if (Ec.Cfg.DI_Browse_SortRevColumnsOverride && Ec.LINK_TableType != null)
+                Ec.LINK_TableType.ReverseColumns();
         }
 
         private void RefreshGridLOG()
@@ -227,10 +221,8 @@ namespace ErpCnn2g.DataInterfaceBrowser
             this.lookupLOG.DataSource = Ec.Data;
             this.statusLabel.Text = Ec.StatusMessage;
 
-            var ec = this.Ec;
-
-            if (ec.Cfg.DI_Browse_SortRevColumnsOverride && ec.LOG_TableType != null)
-                ec.LOG_TableType.ReverseColumns();
+            if (Ec.Cfg.DI_Browse_SortRevColumnsOverride && Ec.LOG_TableType != null)
+                Ec.LOG_TableType.ReverseColumns();
         }
 
         private void SetTooltipsOnColHeaders()
@@ -249,9 +241,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             List<string> enumStrLst = new List<string>(vals.GetLength(0));
             foreach (var itm in vals)
                 enumStrLst.Add($"{itm}");
-            string enumstrs = string.Join(",", enumStrLst);
-
-            return $"{enumstrs}";
+            return string.Join(",", enumStrLst);
         }
 
         private void lookupASSOC_OnDataRowDoubleClick(object sender, EventArgs e)
