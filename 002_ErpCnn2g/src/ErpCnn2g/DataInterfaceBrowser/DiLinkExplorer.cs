@@ -82,8 +82,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             // The cast to EcAcrRoot throws if the record holds any other type. A null record
             // passes the cast as null and is handed to the serializer.
             string serAcr = Common.ObjSer((EcAcrRoot)acrContents);
-            string ret = Common.EnsureDataIsWrittenToDisk(ffn, serAcr);
-            return ret;
+            return Common.EnsureDataIsWrittenToDisk(ffn, serAcr);
         }
 
         private string WriteAcrFile(Dictionary<Fields_EcLINK, object> linkData)
@@ -94,7 +93,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             // can be serialized as its own <Request> element.
             var request = this.Ec.HydrateRequestObject4SNDNTFY(linkData); // ACR_RECORD = LINK record (serialized as <Request>)
 
-            acr.Request.EntityMethodId = (int)request.EntityMethodId;
+            acr.Request.EntityMethodId = request.EntityMethodId;
             acr.Request.EntityData = new EcCoreAbstractRequestReply.RequestResult.EntityInfo();
             acr.Request.EntityData.EntityId = request.EntityData.EntityId;
             acr.Request.EntityData.EntityClassId = request.EntityData.EntityClassId;
@@ -139,8 +138,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             acr.Request.EntityData.Properties = keyVals;
 
             string serAcr = Common.ObjSer(acr);
-            string ret = Common.EnsureDataIsWrittenToDisk(ffn, serAcr);
-            return ret;
+            return Common.EnsureDataIsWrittenToDisk(ffn, serAcr);
         }
 
         /// <summary>
@@ -194,7 +192,7 @@ namespace ErpCnn2g.DataInterfaceBrowser
             {
                 // The wait is limited to 4 seconds, so a launched program that stays open does not
                 // block the caller longer than that.
-                var success = process.WaitForExit(4000);
+                process.WaitForExit(4000);
             }
             process.Dispose();
         }
