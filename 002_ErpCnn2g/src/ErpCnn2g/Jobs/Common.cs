@@ -28,8 +28,7 @@ namespace ErpCnn2g.Jobs {
 
     // Get the EcEntityChange job from the Vault
     static internal SchedJob GetServiceSchedJob(EcCore ec) {
-      SchedJob job = null;
-      return job;
+      return null;
     }
 
     // When a service is running, use a AdminRequest Jobs to pause the job processor.
@@ -52,14 +51,12 @@ namespace ErpCnn2g.Jobs {
     // Creates a job that starts the import.
     // Also used to retry after a exception, by creating a new specific job.
     static public SchedJob SetImportInitiateSchedJob(EcCore ec, bool removeObsoleteSchedJobs=false) {
-      SchedJob scheduledJob = null;
       SchedJob sJob = new SchedJob();
       sJob.Typ = JobMaster.GetJobTypeStringByJobTypeEnum(JobMaster.JobTypes.ImportInitiate);
       sJob.Descr = string.Format("{0}: {1}", sJob.Typ, ec.Connection.Vault);
       sJob.ParamArray = new JobParam[0];
       sJob.Priority = 10;
-      scheduledJob = JobMaster.SetSchedJob(ec.Connection, sJob, removeObsoleteSchedJobs);
-      return scheduledJob;
+      return JobMaster.SetSchedJob(ec.Connection, sJob, removeObsoleteSchedJobs);
     }
   }
 }

@@ -31,8 +31,7 @@ namespace ErpCnn2g.Jobs {
     /// null result.
     /// </summary>
     internal EcCore GetEcByJobCtx(IJobProcessorServices context) {
-         EcCore ret = null;
-         return ret;
+         return null;
       }
 
     // Remove all stored configuration.
