@@ -390,14 +390,14 @@ namespace ErpCnn2g.LocalConfiguration
             {
                 LoginHistoryXml = new LocalConfigLoginHistoryXml();
 
-                LoginHistory = (LocalConfigLoginHistory)LoginHistoryXml.ToLoginHistory();
+                LoginHistory = LoginHistoryXml.ToLoginHistory();
             }
             else
             {
                 using (StreamReader textReader = new StreamReader(LoginHistoryFileName))
                 {
                     LoginHistoryXml = (LocalConfigLoginHistoryXml)serializeLoginHistory.DeserializeObject(textReader);
-                    LoginHistory = (LocalConfigLoginHistory)LoginHistoryXml.ToLoginHistory();
+                    LoginHistory = LoginHistoryXml.ToLoginHistory();
                 }
             }
         }
@@ -695,7 +695,6 @@ namespace ErpCnn2g.LocalConfiguration
             LocalCfgXml.DiagMode = (DiagModeEnable ? 1 : 0);
             LocalCfgXml.Logging = (int)LoggingLevel;
             {
-                var ec = ClassFactory.EvEcCore;
                 var ecStore = ClassFactory.EvEcCore.ErpCnn2GStore;
                 // Without the EC_MOCK feature, mock mode is always saved as off and addons as
                 // ignored, whatever the properties hold.
@@ -733,21 +732,21 @@ namespace ErpCnn2g.LocalConfiguration
 
         internal static string GetServerName(string serverName)
         {
-            string empty = serverName;
+            string serverNamePart = serverName;
             try
             {
-                empty = serverName.Replace("http://", "").Replace(".", "@").Replace(":", "@")
+                serverNamePart = serverName.Replace("http://", "").Replace(".", "@").Replace(":", "@")
                             .Replace("/", "@");
 
-                if (empty.EndsWith("@" + Resources.StrWsSuffix + "@"))
+                if (serverNamePart.EndsWith("@" + Resources.StrWsSuffix + "@"))
                 {
-                    empty = empty.Substring(0, empty.Length - (1 + Resources.StrWsSuffix.Length + 1));
+                    serverNamePart = serverNamePart.Substring(0, serverNamePart.Length - (1 + Resources.StrWsSuffix.Length + 1));
                 }
             }
             catch
             {
             }
-            return empty;
+            return serverNamePart;
         }
 
         private string GetLoginHistoryFileName()
