@@ -57,12 +57,11 @@ namespace ErpCnn2g.Restrictions
                 }
 
                 // Rückgabe des Kompositums
-                var list = new ResultItem()
+                yield return new ResultItem()
                 {
                     Restrictions = warnings,
                     VaultEntities = new [] { entity }
                 };
-                yield return list;
             }
         }
 
@@ -73,7 +72,7 @@ namespace ErpCnn2g.Restrictions
 
             // This call throws WarningException for any event args other than an item lifecycle
             // update on an item class id. It does so before any branch below runs.
-            var entry = GetEcEntityTypeByEventArgs(e);
+            GetEcEntityTypeByEventArgs(e);
 
             ///////////////////////
             // prüfen Entity-Restriktions ///////////////////////
@@ -143,7 +142,7 @@ namespace ErpCnn2g.Restrictions
                     }
                     default:
                     {
-                        var rawmats = new RawMatPolicy(Core).GetRestrictions(lifeCycleStateCmd);
+                        new RawMatPolicy(Core).GetRestrictions(lifeCycleStateCmd);
                         break;
                     }
                 }
