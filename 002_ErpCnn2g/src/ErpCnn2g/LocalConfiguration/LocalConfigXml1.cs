@@ -472,7 +472,7 @@ namespace ErpCnn2g.LocalConfiguration
         private string JobProcessorCredentialsFixText { get => @"JobProcessorCredentialsFix"; }
 
         private string CreateTabText { get => @"CreateTab"; }
-        private string ClassId { get => @"ClassId"; }
+        private string ClassIdText { get => @"ClassId"; }
         private string GuidText { get => @"Guid"; }
         private string DiagModeEnableText { get => @"DiagModeEnable"; }
         private string MockModeEnableText { get => @"MockModeEnable"; }
