@@ -293,7 +293,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             {
                 // Liste der Berechtigungen des Benutzers ermitteln
                 var perms = vltCn.WebServiceManager.AdminService.GetPermissionsByUserId(userID);
-                isAdmin = perms.Any(n => n.Id == 111);
+                isAdmin = perms.Any(n => n.Id == PermissionMaster.GetPermissIdByEnum(PermissionMaster.Permissions.ManageSite));
             }
             catch (Exception ex)
             {

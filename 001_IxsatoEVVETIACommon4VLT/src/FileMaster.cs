@@ -664,7 +664,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             searchConds[0].PropTyp = PropertySearchType.SingleProperty;
             // The search runs over the whole vault: from the root folder, with subfolders
             // included.
-            searchConds[0].SrchOper = 3; // is exactly
+            searchConds[0].SrchOper = (long)Enums.SearchOpers.IsExactlyOrEquals;
             searchConds[0].SrchTxt = fileName;
             string bookmark = string.Empty;
             SrchStatus status = null;
