@@ -125,20 +125,20 @@ namespace Ixsato.EVVETIA.Common4VLT
 
         internal static bool IsReferenceComponent(DocumentService docSvc, BOM bom, long bomCompId)
         {
-            bool isPhantom = false;
+            bool isReference = false;
             try
             {
                 long fileId = bom.CompArray.Single(c => c.Id == bomCompId).XRefId;
                 // A file without BOM counts as not reference; a failed server call is thrown
                 // instead.
-                isPhantom = (GetCompBomStructure(docSvc, fileId) == BOMStructureEnum.kReferenceBOMStructure);
+                isReference = (GetCompBomStructure(docSvc, fileId) == BOMStructureEnum.kReferenceBOMStructure);
             }
             catch (Exception ex)
             {
                 throw new Exception($"{nameof(IsReferenceComponent)}: {ex.Message}", ex);
             }
 
-            return isPhantom;
+            return isReference;
         }
 
         internal static BOMStructureEnum GetCompBomStructure(DocumentService docSvc, long fileId)

@@ -105,7 +105,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             {
                 // This is the largest part the server will send in one call, and it sets the byte
                 // range of each request.
-                long ldlFileSize = vltCn.WebServiceManager.FilestoreService.GetMaximumPartSize();
+                long lMaxPartSize = vltCn.WebServiceManager.FilestoreService.GetMaximumPartSize();
 
                 sStage = "Set FilestoreService headers";
                 vltCn.WebServiceManager.FilestoreService.CompressionHeaderValue = new CompressionHeader();
@@ -129,7 +129,7 @@ namespace Ixsato.EVVETIA.Common4VLT
 
                         // The end offset is inclusive. For example, with a part size of 1000, the
                         // first call asks for 0..999 and the next for 1000..1999.
-                        using (System.IO.Stream content = vltCn.WebServiceManager.FilestoreService.DownloadFilePart(downloadTicket.Bytes, lStartPosition, lStartPosition + ldlFileSize - 1, allowSync))
+                        using (System.IO.Stream content = vltCn.WebServiceManager.FilestoreService.DownloadFilePart(downloadTicket.Bytes, lStartPosition, lStartPosition + lMaxPartSize - 1, allowSync))
                         {
 
                             // The server sets this header on each part call. A missing header is
@@ -434,7 +434,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                 }
                 else if (!folderList.Contains(targetVaultPath))
                 {
-                    StringBuilder strString = new StringBuilder(vaultFileName + Environment.NewLine + Environment.NewLine);
+                    StringBuilder sbMessage = new StringBuilder(vaultFileName + Environment.NewLine + Environment.NewLine);
 
                     // The server setting decides which rule applies. If names must be unique
                     // across the vault, the file can only go into the folder that already holds
@@ -443,12 +443,12 @@ namespace Ixsato.EVVETIA.Common4VLT
                     {
                         if (bUserCanInteract)
                         {
-                            strString.Append(Resources.UniqueFileNamesRequiredInTheVault + " ");
-                            strString.AppendFormat(Resources.TheFileNameAlreadyExistsInAnotherFolder + Environment.NewLine + Environment.NewLine
+                            sbMessage.Append(Resources.UniqueFileNamesRequiredInTheVault + " ");
+                            sbMessage.AppendFormat(Resources.TheFileNameAlreadyExistsInAnotherFolder + Environment.NewLine + Environment.NewLine
                                 , folderList[0]);
-                            strString.Append(Resources.UploadTheFileIntoThisFolder);
+                            sbMessage.Append(Resources.UploadTheFileIntoThisFolder);
 
-                            if (MessageBox.Show(strString.ToString(), Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
+                            if (MessageBox.Show(sbMessage.ToString(), Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
                             {
                                 // The upload is redirected to the first folder holding the name.
                                 // That file then gets a new version there.
@@ -470,16 +470,16 @@ namespace Ixsato.EVVETIA.Common4VLT
                     {
                         if (bUserCanInteract)
                         {
-                            strString.AppendFormat(Resources.TheFileNameAlreadyExistsInAnotherFolder + Environment.NewLine + Environment.NewLine
+                            sbMessage.AppendFormat(Resources.TheFileNameAlreadyExistsInAnotherFolder + Environment.NewLine + Environment.NewLine
                                 , folderList[0]);
-                            strString.Append(Resources.UploadTheFileIntoThisFolder + Environment.NewLine + Environment.NewLine);
-                            strString.AppendLine(Resources.UploadFile_YesChangeTheTargetFolder);
-                            strString.AppendLine(Resources.UploadFile_NoKeepTheTargetFolder);
-                            strString.AppendLine(Resources.UploadFile_ExitAbortFileUpload);
+                            sbMessage.Append(Resources.UploadTheFileIntoThisFolder + Environment.NewLine + Environment.NewLine);
+                            sbMessage.AppendLine(Resources.UploadFile_YesChangeTheTargetFolder);
+                            sbMessage.AppendLine(Resources.UploadFile_NoKeepTheTargetFolder);
+                            sbMessage.AppendLine(Resources.UploadFile_ExitAbortFileUpload);
 
                             // Yes redirects to the existing folder, No keeps the target folder as
                             // a new file, and Cancel aborts.
-                            dlgResult = MessageBox.Show(strString.ToString(), Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            dlgResult = MessageBox.Show(sbMessage.ToString(), Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 
                             switch (dlgResult)
                             {
@@ -1385,7 +1385,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                 {
                     // This flag stays true only when no root value existed for any matching
                     // property, and then a new value entry is added.
-                    bool somethingMatched = true;
+                    bool nothingMatched = true;
                     // should be only 0 or 1 matches, but one Fusion issue is: Displayed BOM includes multiple "Source" attr for the same root prop id 
                     foreach (var bomProp in bomPropDefs)
                     {
@@ -1397,12 +1397,12 @@ namespace Ixsato.EVVETIA.Common4VLT
                             {
                                 // existing value
                                 bom.CompAttrArray[i].Val = propDefId_PropVal[key] == null ? string.Empty : propDefId_PropVal[key].ToString();
-                                somethingMatched = false;
+                                nothingMatched = false;
                             }
                         }
                     }
 
-                    if (somethingMatched)
+                    if (nothingMatched)
                     {
                         // Add BOM Comp Attr to array
                         var last = bomPropDefs.Last();
