@@ -426,13 +426,13 @@ namespace Ixsato.EVVETIA.Common4VLT
                 _jpConfig.Load(_configFfn);
 
                 string _xPathExp = "/configuration/appSettings";
-                XmlNodeList _removeConfigNodes = _jpConfig.SelectNodes(_xPathExp);
-                if ((_removeConfigNodes == null) || (_removeConfigNodes.Count == 0))
+                XmlNodeList _appSettingsNodes = _jpConfig.SelectNodes(_xPathExp);
+                if ((_appSettingsNodes == null) || (_appSettingsNodes.Count == 0))
                 {
                     throw new Exception(string.Format("{0} JobProcessor config not found in {1}", _xPathExp, _configFfn));
                 }
 
-                foreach (var _node in _removeConfigNodes)
+                foreach (var _node in _appSettingsNodes)
                 {
                     foreach (XmlNode _c in ((XmlNode)_node).ChildNodes)
                     {

@@ -126,8 +126,8 @@ namespace Ixsato.EVVETIA.Common4VLT
             {
                 // The object id and the vault name are URL-encoded; the object type (File,
                 // ItemRevision, ECO) is inserted as it is.
-                string escapedVaultValue = HttpUtility.UrlEncode(VeLinkObjectID);
-                string link = AdmsBaseUrl + "AutodeskDM/Services/EntityDataCommandRequest.aspx?Vault=" + HttpUtility.UrlEncode(VeLinkVault) + "&ObjectId=" + escapedVaultValue + "&ObjectType=" + VeLinkObjectType + "&Command=Select";
+                string escapedObjectId = HttpUtility.UrlEncode(VeLinkObjectID);
+                string link = AdmsBaseUrl + "AutodeskDM/Services/EntityDataCommandRequest.aspx?Vault=" + HttpUtility.UrlEncode(VeLinkVault) + "&ObjectId=" + escapedObjectId + "&ObjectType=" + VeLinkObjectType + "&Command=Select";
                 return link;
             }
         }

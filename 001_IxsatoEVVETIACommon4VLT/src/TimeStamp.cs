@@ -233,9 +233,9 @@ namespace Ixsato.EVVETIA.Common4VLT
                         ByteArray tick = VltCn.WebServiceManager.DocumentService.GetDownloadTicketsByFileIds(new long[] { tsFile.Id }).FirstOrDefault();
                         // The range ends at length minus one (inclusive), so exactly 14 bytes of
                         // the yyyyMMddHHmmss text are read.
-                        using (Stream strmUploaded = VltCn.WebServiceManager.FilestoreService.DownloadFilePart(tick.Bytes, 0, this.TimeStampFormat.Length - 1, true))
+                        using (Stream strmDownloaded = VltCn.WebServiceManager.FilestoreService.DownloadFilePart(tick.Bytes, 0, this.TimeStampFormat.Length - 1, true))
                         {
-                            StreamReader r = new StreamReader(strmUploaded);
+                            StreamReader r = new StreamReader(strmDownloaded);
                             timeStampString = r.ReadToEnd();
                         }
                         

@@ -118,10 +118,10 @@ namespace Ixsato.EVVETIA.Common4VLT
                 {
                     // Every character of the separator splits on its own, empty entries are
                     // dropped and each entry is trimmed.
-                    string[] fileExtensions = optionValue.Split(separator.ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
-                    if (fileExtensions.Length > 0)
-                        foreach (string fileExtension in fileExtensions)
-                            values.Add(fileExtension.Trim());
+                    string[] entries = optionValue.Split(separator.ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+                    if (entries.Length > 0)
+                        foreach (string entry in entries)
+                            values.Add(entry.Trim());
                 }
             }
             catch (Exception ex)

@@ -244,20 +244,20 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
                     debugMsg = string.Format("Fetch cfg category {0}", DefaultNameCategory);
                     // An existing category with the default name is reused before creating one, so
                     // a second category with the same name is not added.
-                    Cat arkCategory = VltCn.WebServiceManager.CategoryService.GetCategoriesByEntityClassId("FILE", false).FirstOrDefault(c => c.Name.Equals(DefaultNameCategory, StringComparison.CurrentCultureIgnoreCase));
-                    if (arkCategory == null)
+                    Cat cfgCat = VltCn.WebServiceManager.CategoryService.GetCategoriesByEntityClassId("FILE", false).FirstOrDefault(c => c.Name.Equals(DefaultNameCategory, StringComparison.CurrentCultureIgnoreCase));
+                    if (cfgCat == null)
                     {
                         debugMsg = "CreateCategory";
                         // The system name is a fresh GUID. The display name and the flagged
                         // description are what later lookups match on.
-                        arkCategory = VltCn.WebServiceManager.CategoryService.AddCategory("FILE",
+                        cfgCat = VltCn.WebServiceManager.CategoryService.AddCategory("FILE",
                             Guid.NewGuid().ToString(), DefaultNameCategory, -14633495, "Ixsato cfg product configuration " + ConfigFlag, BehaviorAssignmentType.Default);
                     }
                     // The framework category cache is cleared so that the newly added category
                     // appears in GetAvailableCategories. CfgCategory must be the framework
                     // EntityCategory, not the web-service Cat.
                     VltCn.ClearCache(Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.CachedObjects.Categories);
-                    CfgCategory = VltCn.CategoryManager.GetAvailableCategories().FirstOrDefault(c => c.ID == arkCategory.Id);
+                    CfgCategory = VltCn.CategoryManager.GetAvailableCategories().FirstOrDefault(c => c.ID == cfgCat.Id);
                 }
 
                 // A found lifecycle without states is kept and only gets the state.

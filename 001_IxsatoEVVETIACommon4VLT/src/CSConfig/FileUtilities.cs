@@ -384,11 +384,11 @@ namespace Ixsato.EVVETIA.Common4VLT.CSConfig
 
                             funcNameForErrMsg = "get CheckoutUserName for '" + fileSetItem.Value.VaultFile.Name + "' file"; // this step is usefull mainly for devs
 
-                            var ckoutUsrName = VltCn.PropertyManager.GetPropertyDefinitionBySystemName("CheckoutUserName");
+                            var ckoutUsrNamePropDef = VltCn.PropertyManager.GetPropertyDefinitionBySystemName("CheckoutUserName");
 
                             var ckUsrName = VltCn.PropertyManager.GetPropertyValue(
                                                 new FileIteration(VltCn, fileSetItem.Value.VaultFile),
-                                                ckoutUsrName,
+                                                ckoutUsrNamePropDef,
                                                 null);
                             throw new Exception($"'{fileSetItem.Value.VaultFile.Name}' file is checkedout by '{ckUsrName}'");
                         }
