@@ -997,7 +997,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                         sStage = "CheckoutFile";
                         // The checkout returns the current content bytes, and the embedded
                         // properties are written into a copy of them.
-                        recentFile = vltCn.WebServiceManager.DocumentService.CheckoutFile(recentFile.Id, CheckoutFileOptions.None, System.Environment.MachineName, recentFile.Name, Resources.CheckoutForPropertyUpdate, out var fileBytes); ;
+                        recentFile = vltCn.WebServiceManager.DocumentService.CheckoutFile(recentFile.Id, CheckoutFileOptions.None, System.Environment.MachineName, recentFile.Name, Resources.CheckoutForPropertyUpdate, out var fileBytes);
 
                         ByteArray newFileBytes = null;
 
@@ -1048,7 +1048,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             catch (Exception ex)
             {
                 // Undo Checkout file when error happens
-                try { var undoBytes = vltCn.WebServiceManager.DocumentService.UndoCheckoutFile(file.MasterId, out _); } catch { }
+                try { vltCn.WebServiceManager.DocumentService.UndoCheckoutFile(file.MasterId, out _); } catch { }
                 throw new Exception(AdminMaster.GetExceptionMessage(ex
                     , sStage
                     , System.Reflection.MethodBase.GetCurrentMethod()
@@ -1226,7 +1226,6 @@ namespace Ixsato.EVVETIA.Common4VLT
                         //
                         sStage = "CheckoutFile";
                         recentFile = vltCn.WebServiceManager.DocumentService.CheckoutFile(recentFile.Id, CheckoutFileOptions.None, System.Environment.MachineName, recentFile.Name, Resources.CheckoutForPropertyUpdate, out var fileBytes);
-                        ;
 
                         ByteArray newFileBytes = null;
                         BOM bom = null;
@@ -1322,7 +1321,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             catch (Exception ex)
             {
                 // Undo Checkout file when error happens
-                try { var undoBytes = vltCn.WebServiceManager.DocumentService.UndoCheckoutFile(file.MasterId, out _); } catch { }
+                try { vltCn.WebServiceManager.DocumentService.UndoCheckoutFile(file.MasterId, out _); } catch { }
                 throw new Exception(AdminMaster.GetExceptionMessage(ex
                     , sStage
                     , System.Reflection.MethodBase.GetCurrentMethod()
@@ -1609,7 +1608,6 @@ namespace Ixsato.EVVETIA.Common4VLT
                         // Checkout file
                         sStage = "CheckoutFile";
                         recentFile = vltCn.WebServiceManager.DocumentService.CheckoutFile(recentFile.Id, CheckoutFileOptions.None, System.Environment.MachineName, recentFile.Name, "Checkout for property update", out var fileBytes);
-;
 
                         ByteArray newFileBytes = null;
 
@@ -1655,7 +1653,7 @@ namespace Ixsato.EVVETIA.Common4VLT
             catch (Exception ex)
             {
                 // Undo Checkout file when error happens
-                try { var undoBytes = vltCn.WebServiceManager.DocumentService.UndoCheckoutFile(file.MasterId, out _); } catch { }
+                try { vltCn.WebServiceManager.DocumentService.UndoCheckoutFile(file.MasterId, out _); } catch { }
                 throw new Exception(AdminMaster.GetExceptionMessage(ex
                     , sStage
                     , System.Reflection.MethodBase.GetCurrentMethod()
