@@ -432,9 +432,9 @@ namespace Ixsato.EVVETIA.Common4VLT
                     throw new Exception(string.Format("{0} JobProcessor config not found in {1}", _xPathExp, _configFfn));
                 }
 
-                foreach (var _node in _appSettingsNodes)
+                foreach (XmlNode _node in _appSettingsNodes)
                 {
-                    foreach (XmlNode _c in ((XmlNode)_node).ChildNodes)
+                    foreach (XmlNode _c in _node.ChildNodes)
                     {
                         // Only add elements that have both a key and a value are read; remove and
                         // clear elements are ignored.

@@ -127,8 +127,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                 // The object id and the vault name are URL-encoded; the object type (File,
                 // ItemRevision, ECO) is inserted as it is.
                 string escapedObjectId = HttpUtility.UrlEncode(VeLinkObjectID);
-                string link = AdmsBaseUrl + "AutodeskDM/Services/EntityDataCommandRequest.aspx?Vault=" + HttpUtility.UrlEncode(VeLinkVault) + "&ObjectId=" + escapedObjectId + "&ObjectType=" + VeLinkObjectType + "&Command=Select";
-                return link;
+                return AdmsBaseUrl + "AutodeskDM/Services/EntityDataCommandRequest.aspx?Vault=" + HttpUtility.UrlEncode(VeLinkVault) + "&ObjectId=" + escapedObjectId + "&ObjectType=" + VeLinkObjectType + "&Command=Select";
             }
         }
 

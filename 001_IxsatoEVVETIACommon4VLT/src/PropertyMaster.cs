@@ -126,8 +126,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                 prop.Val = GetEnumeratedPropVal(kvp.Key, kvp.Value, false);
                 propInstParamList.Add(prop);
             }
-            var propInstParamArray = new PropInstParamArray { Items = propInstParamList.ToArray() };
-            return propInstParamArray;
+            return new PropInstParamArray { Items = propInstParamList.ToArray() };
         }
         static public IEnumerable<long> GetUserDefinedPropDefIdsByCategory(WebServiceManager webSvcMgr, long catId)
         {
@@ -315,7 +314,7 @@ namespace Ixsato.EVVETIA.Common4VLT
                             //... check the respective value for each initialized property 
                             var pi = propInstsForSingleEntity.FirstOrDefault(i => i.PropDefId == pd.Id);
                             if (pi==null) continue;
-                            var v = (object)pi.Val;
+                            var v = pi.Val;
                             // A null value from the server keeps the default; a non-null value is
                             // mapped through the enumeration list.
                             if (v!=null)

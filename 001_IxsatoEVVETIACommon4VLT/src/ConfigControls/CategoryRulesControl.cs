@@ -92,7 +92,7 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 				cbCategoryFilter.Items.Add("ALL");
 
 				// One entry per distinct class id, in order of first appearance.
-				IEnumerable<string> entityClassIds = AllRuleConfig.Select<CategoryRule, string>((CategoryRule s) => s.EntityClassId.ToString()).Distinct();
+				IEnumerable<string> entityClassIds = AllRuleConfig.Select(s => s.EntityClassId.ToString()).Distinct();
 				foreach (string item in entityClassIds)
 				{
 					cbCategoryFilter.Items.Add(item);
@@ -277,7 +277,7 @@ namespace Ixsato.EVVETIA.Common4VLT.ConfigControls
 					};
 
 					// Only CategoryId is matched; the saved class id and name are ignored.
-					crc.Checked = Config.CategoryRules.FirstOrDefault((CategoryRule f) => f.CategoryId == crc.CategoryId && f.Checked) != null;
+					crc.Checked = Config.CategoryRules.FirstOrDefault(f => f.CategoryId == crc.CategoryId && f.Checked) != null;
 
 					AllRuleConfig.Add(crc);
 				}

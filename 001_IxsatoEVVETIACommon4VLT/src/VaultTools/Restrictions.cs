@@ -81,7 +81,7 @@ namespace Ixsato.EVVETIA.Common4VLT.VaultTools {
       Assembly tmpAssembly = Assembly.LoadFrom(VtrDllFfn);
       // Type lookup ignores case and returns null instead of throwing when the type is absent.
       Type tmpType = tmpAssembly.GetType("ASC.Rules.StaticRestrictions", false, true);
-      if((Type)null!=tmpType && tmpType.IsPublic) {
+      if(null!=tmpType && tmpType.IsPublic) {
         retVal = Activator.CreateInstance(tmpAssembly.GetType(tmpType.ToString()), new object[] { vltCn });
       }
 
