@@ -43,7 +43,8 @@ namespace Ixsato.EVVETIA.Common4VLT.Forms
             _allowToSelectTargetFldr = allowToSelectTargetFldr;
             _allowToEnterProjectNumberText = allowToEnterProjectNumberText;
             _cloneIncludingACL = cloneIncludingACL;
-            _cloneToDepth = cloneToDepth;         }
+            _cloneToDepth = cloneToDepth;
+        }
 
         /// <summary>
         /// Settings variant. The paths stay null, so Shown uses the stored paths. Number entry,
