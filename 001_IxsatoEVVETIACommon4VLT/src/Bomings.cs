@@ -5,7 +5,7 @@ using System.Linq;
 namespace Ixsato.EVVETIA.Common4VLT
 {
     /// <summary>
-    /// Bomやrelated (ItemBomRow) werden hier verarbeitet
+    /// Bom und related (ItemBomRow) werden hier verarbeitet
     /// </summary>
     [Obsolete("dále nepoužívat !! (zrušit po přechodu Contoso-Ceramics na položky), v nouzi nahradit pomocí FileBOMRetriever, jinak pro soubory preferovat TDB", false)]
     public class Bomings
